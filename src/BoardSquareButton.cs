@@ -1,0 +1,28 @@
+using System.Windows.Forms;
+
+internal sealed class BoardSquareButton : Button
+{
+    private BoardForm form;
+    public int Row;
+
+    public int Column;
+
+    public BoardSquareButton(BoardForm owner, int row, int column)
+    {
+        form = owner;
+        Row = row;
+        Column = column;
+    }
+
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+        if (e.Button == MouseButtons.Right)
+        {
+            _ = form.bb[Row, Column].ec;
+        }
+        else
+        {
+            form.fz(Row, Column);
+        }
+    }
+}

@@ -1,0 +1,680 @@
+using System;
+using System.Threading;
+
+public sealed class CheckersGame
+{
+    //@ Members
+    private Piece firstPlayer;
+    private Piece secondPlayer;
+    public Board Board;
+    private GameRules rules;
+    private bool turnEnded;
+    public Position LastPosition;
+    //@ handlers
+    private Action<Position> positionChanged;
+    private Action<Piece> playerChanged;
+    public Action<string> StatusChanged;
+    private PositionResolver moveResolver;
+
+    #region [Constructors]
+
+    //@ Constructors
+    public CheckersGame(PieceSlot slot)
+    {
+        double pieces = PiecesPerSide(slot.GetIndex());
+        this.firstPlayer = new Piece(slot.GetLabel(), (int)pieces, true);
+        this.secondPlayer = new Piece(slot.GetTag(), (int)pieces, false);
+        this.Board = new Board(slot.GetIndex(), this.firstPlayer, this.secondPlayer);
+        this.rules = slot.GetKind();
+        this.turnEnded = false;
+        this.LastPosition = new Position(-1, -1);
+    }
+
+    #endregion [Constructors]
+
+    #region [Subscriptions]
+
+    public void SubscribePositionChanged(Action<Position> handler)
+    {
+        Action<Position> current = this.positionChanged;
+        Action<Position> previous;
+        do
+        {
+            previous = current;
+            Action<Position> combined = (Action<Position>)Delegate.Combine(previous, handler);
+            current = Interlocked.CompareExchange(ref this.positionChanged, combined, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void UnsubscribePositionChanged(Action<Position> handler)
+    {
+        Action<Position> current = this.positionChanged;
+        Action<Position> previous;
+        do
+        {
+            previous = current;
+            Action<Position> remaining = (Action<Position>)Delegate.Remove(previous, handler);
+            current = Interlocked.CompareExchange(ref this.positionChanged, remaining, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void SubscribePositionChanged(Action<Piece> handler)
+    {
+        Action<Piece> current = this.playerChanged;
+        Action<Piece> previous;
+        do
+        {
+            previous = current;
+            Action<Piece> combined = (Action<Piece>)Delegate.Combine(previous, handler);
+            current = Interlocked.CompareExchange(ref this.playerChanged, combined, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void UnsubscribePositionChanged(Action<Piece> handler)
+    {
+        Action<Piece> current = this.playerChanged;
+        Action<Piece> previous;
+        do
+        {
+            previous = current;
+            Action<Piece> remaining = (Action<Piece>)Delegate.Remove(previous, handler);
+            current = Interlocked.CompareExchange(ref this.playerChanged, remaining, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void SubscribeMoveResolver(PositionResolver handler)
+    {
+        PositionResolver current = this.moveResolver;
+        PositionResolver previous;
+        do
+        {
+            previous = current;
+            PositionResolver combined = (PositionResolver)Delegate.Combine(previous, handler);
+            current = Interlocked.CompareExchange(ref this.moveResolver, combined, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void UnsubscribeMoveResolver(PositionResolver handler)
+    {
+        PositionResolver current = this.moveResolver;
+        PositionResolver previous;
+        do
+        {
+            previous = current;
+            PositionResolver remaining = (PositionResolver)Delegate.Remove(previous, handler);
+            current = Interlocked.CompareExchange(ref this.moveResolver, remaining, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    #endregion [Subscriptions]
+
+    #region [Accessors]
+
+    public Position GetLastPosition()
+    {
+        Position position = this.LastPosition;
+        return position;
+    }
+
+    public void SetLastPosition(Position position)
+    {
+        this.LastPosition = position;
+    }
+
+    // Maps the board size (6, 8, 10) to the number of pieces per side
+    internal double PiecesPerSide(int size)
+    {
+        double pieces = 0.0;
+        if (size == 6)
+        {
+            pieces = 6.0;
+        }
+        else if (size == 8)
+        {
+            pieces = 12.0;
+        }
+        else if (size == 10)
+        {
+            pieces = 20.0;
+        }
+
+        return pieces;
+    }
+
+    public Board GetBoard()
+    {
+        Board board = this.Board;
+        return board;
+    }
+
+    public GameRules GetRules()
+    {
+        GameRules gameRules = this.rules;
+        return gameRules;
+    }
+
+    public bool IsTurnEnded()
+    {
+        bool ended = this.turnEnded;
+        return ended;
+    }
+
+    public void SetTurnEnded(bool ended)
+    {
+        this.turnEnded = ended;
+    }
+
+    public Piece GetFirstPlayer()
+    {
+        Piece player = this.firstPlayer;
+        return player;
+    }
+
+    public Piece GetSecondPlayer()
+    {
+        Piece player = this.secondPlayer;
+        return player;
+    }
+
+    protected void OnPieceMoved(Position position, PieceKind kind)
+    {
+    }
+
+    protected void RaisePositionChanged(Position position)
+    {
+        if (this.positionChanged != null)
+        {
+            this.positionChanged(position);
+        }
+    }
+
+    #endregion [Accessors]
+
+    #region [Score]
+
+    public void ReportScore()
+    {
+        bool firstLeads = this.GetFirstPlayer().GetMoves() > this.GetSecondPlayer().GetMoves();
+        string message;
+        bool tied = this.GetFirstPlayer().GetMoves() == this.GetSecondPlayer().GetMoves();
+        string leaderName = firstLeads ? this.GetFirstPlayer().GetName() : this.GetSecondPlayer().GetName();
+        int leaderOffset = firstLeads ? this.GetFirstPlayer().GetOffset() : this.GetSecondPlayer().GetOffset();
+        int otherOffset = !firstLeads ? this.GetFirstPlayer().GetOffset() : this.GetSecondPlayer().GetOffset();
+        if (!tied)
+        {
+            message = string.Format("\n\nLogical error on reading moves!!!\n\nrow={0}: X:{1} = O:{2}", leaderName, leaderOffset, otherOffset);
+        }
+        else
+        {
+            message = string.Format("XO:{0} = OX:{1}", leaderOffset, otherOffset);
+        }
+
+        if (this.StatusChanged != null)
+        {
+            this.StatusChanged(message);
+        }
+    } // !.ReportScore
+
+    #endregion [Score]
+
+    #region [Moving]
+
+    public void StartNewGame(int size)
+    {
+        double pieces = this.PiecesPerSide(size);
+        this.firstPlayer = new Piece(this.firstPlayer.GetName(), (int)pieces, true, this.firstPlayer.GetMoves());
+        this.secondPlayer = new Piece(this.secondPlayer.GetName(), (int)pieces, false, this.secondPlayer.GetMoves());
+        this.Board = new Board(size, this.firstPlayer, this.secondPlayer);
+        this.LastPosition = new Position(-1, -1);
+        this.turnEnded = false;
+        this.RaisePlayerChanged();
+    }
+
+    // Computer move: a jump first, otherwise a single step
+    public string FindCaptureMove(Board board)
+    {
+        bool moved = false;
+        for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
+        {
+            for (int column = this.Board.GetMaxIndex(); column >= 0; column--)
+            {
+                if (this.Board.GetSquares()[row, column].GetOccupant() != null)
+                {
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    {
+                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
+                        moved |= this.TryExecuteMove(rightJump, this.Board, false);
+                        if (moved)
+                        {
+                            return rightJump;
+                        }
+
+                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
+                        moved |= this.TryExecuteMove(leftJump, this.Board, false);
+                        if (moved)
+                        {
+                            return leftJump;
+                        }
+                    }
+                }
+            }
+        }
+
+        for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
+        {
+            for (int column = this.Board.GetMaxIndex(); column >= 0; column--)
+            {
+                if (this.Board.GetSquares()[row, column].GetOccupant() != null)
+                {
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    {
+                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
+                        moved |= this.TryExecuteMove(rightStep, this.Board, false);
+                        if (moved)
+                        {
+                            return rightStep;
+                        }
+
+                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
+                        moved |= this.TryExecuteMove(leftStep, this.Board, false);
+                        if (moved)
+                        {
+                            return leftStep;
+                        }
+                    }
+                }
+            }
+        }
+
+        this.secondPlayer.SetActive(false);
+        return "Cpu can't move!";
+    } // !.FindCaptureMove
+
+    public bool TryExecuteMove(string move, Board board, bool isChained)
+    {
+        bool moved = false;
+        bool continued = false;
+        int fromColumn = Convert.ToInt32(move[0]) - 65;
+        int fromRow = Convert.ToInt32(move[1]) - 97;
+        int toColumn = Convert.ToInt32(move[3]) - 65;
+        int toRow = Convert.ToInt32(move[4]) - 97;
+
+        PieceKind movedKind = PieceKind.EmptyCell;
+        if (MoveValidator.IsWellFormedMove(move, board.GetMaxIndex()))
+        {
+            Board.Square source = board.GetSquares()[fromRow, fromColumn];
+            Board.Square target = board.GetSquares()[toRow, toColumn];
+
+            if (MoveValidator.IsEnPassantCapture(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
+            {
+                moved = true;
+                target.SetOccupant(source.GetOccupant());
+                target.GetOccupant().GetPiece().SetName(source.GetOccupant().GetPiece().GetName());
+                movedKind = source.GetOccupant().GetSide();
+                source.SetOccupant(null);
+                if (Math.Abs(toRow - fromRow) == 2)
+                {
+                    if (toRow - fromRow == 2)
+                    {
+                        if (toColumn - fromColumn == 2)
+                        {
+                            Piece captured = board.GetSquares()[fromRow + 1, fromColumn + 1].GetOccupant().GetPiece();
+                            int points = captured.GetPoints();
+                            captured.SetPoints(points - 1);
+                            board.GetSquares()[fromRow + 1, fromColumn + 1].SetOccupant(null);
+                            this.RaisePositionChanged(new Position(fromRow + 1, fromColumn + 1));
+                        }
+                        else
+                        {
+                            Piece captured = board.GetSquares()[fromRow + 1, fromColumn - 1].GetOccupant().GetPiece();
+                            int points = captured.GetPoints();
+                            captured.SetPoints(points - 1);
+                            board.GetSquares()[fromRow + 1, fromColumn - 1].SetOccupant(null);
+                            this.RaisePositionChanged(new Position(fromRow + 1, fromColumn - 1));
+                        }
+
+                        string nextRight = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) + 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) + 2);
+                        continued = this.TryExecuteMove(nextRight, board, false);
+                        if (continued)
+                        {
+                            this.ResolveMove(nextRight);
+                        }
+
+                        string nextLeft = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) - 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) + 2);
+                        continued = this.TryExecuteMove(nextLeft, board, false);
+                        if (continued)
+                        {
+                            this.ResolveMove(nextLeft);
+                        }
+                    }
+                    else
+                    {
+                        if (toColumn - fromColumn == 2)
+                        {
+                            Piece captured = board.GetSquares()[fromRow - 1, fromColumn + 1].GetOccupant().GetPiece();
+                            int points = captured.GetPoints();
+                            captured.SetPoints(points - 1);
+                            board.GetSquares()[fromRow - 1, fromColumn + 1].SetOccupant(null);
+                            this.RaisePositionChanged(new Position(fromRow - 1, fromColumn + 1));
+                        }
+                        else
+                        {
+                            Piece captured = board.GetSquares()[fromRow - 1, fromColumn - 1].GetOccupant().GetPiece();
+                            int points = captured.GetPoints();
+                            captured.SetPoints(points - 1);
+                            board.GetSquares()[fromRow - 1, fromColumn - 1].SetOccupant(null);
+                            this.RaisePositionChanged(new Position(fromRow - 1, fromColumn - 1));
+                        }
+
+                        string nextRight = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) + 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) - 2);
+                        continued = this.TryExecuteMove(nextRight, board, false);
+                        if (continued)
+                        {
+                            this.ResolveMove(nextRight);
+                        }
+
+                        string nextLeft = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) - 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) - 2);
+                        continued = this.TryExecuteMove(nextLeft, board, false);
+                        if (continued)
+                        {
+                            this.ResolveMove(nextLeft);
+                        }
+                    }
+                }
+            }
+        }
+
+        Position destination = new Position(toRow, toColumn);
+        if (moved)
+        {
+            this.OnPieceMoved(destination, movedKind);
+        }
+
+        return moved;
+    } // !.TryExecuteMove
+
+    public void ResolveMove(string move)
+    {
+        if (this.moveResolver != null)
+        {
+            this.LastPosition = this.moveResolver(move);
+        }
+    } // !.ResolveMove
+
+    private bool CanFirstPlayerMove(Board board)
+    {
+        bool canMove = false;
+        for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
+        {
+            for (int column = this.Board.GetMaxIndex(); column >= 0; column--)
+            {
+                if (this.Board.GetSquares()[row, column].GetOccupant() != null)
+                {
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
+                    {
+                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
+                        canMove |= this.TryStepMove(rightJump, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+
+                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
+                        canMove |= this.TryStepMove(leftJump, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+        }
+
+        for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
+        {
+            for (int column = this.Board.GetMaxIndex(); column >= 0; column--)
+            {
+                if (this.Board.GetSquares()[row, column].GetOccupant() != null)
+                {
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    {
+                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
+                        canMove |= this.TryStepMove(rightStep, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+
+                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
+                        canMove |= this.TryStepMove(leftStep, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+        }
+
+        return false;
+    } // !.CanFirstPlayerMove
+
+    private bool CanSecondPlayerMove(Board board)
+    {
+        bool canMove = this.ScanSecondPlayerMoves(board);
+        return canMove;
+    } // !.CanSecondPlayerMove
+
+    public bool TryStepMove(string move, Board board, bool isChained)
+    {
+        bool canMove = false;
+        Board.Square source, target;
+        int fromColumn = Convert.ToInt32(move[0]) - 65;
+        int fromRow = Convert.ToInt32(move[1]) - 97;
+        int toColumn = Convert.ToInt32(move[3]) - 65;
+        int toRow = Convert.ToInt32(move[4]) - 97;
+
+        if (MoveValidator.IsWellFormedMove(move, board.GetMaxIndex()))
+        {
+            source = board.GetSquares()[fromRow, fromColumn];
+            target = board.GetSquares()[toRow, toColumn];
+
+            if (MoveValidator.CanEnPassantCapture(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
+            {
+                canMove = true;
+            }
+        }
+
+        return canMove;
+    } // !.TryStepMove
+
+    private bool ScanSecondPlayerMoves(Board board)
+    {
+        bool canMove = false;
+        for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
+        {
+            for (int column = this.Board.GetMaxIndex(); column >= 0; column--)
+            {
+                if (this.Board.GetSquares()[row, column].GetOccupant() != null)
+                {
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    {
+                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
+                        canMove |= this.TryStepMove(rightJump, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+
+                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
+                        canMove |= this.TryStepMove(leftJump, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+        }
+
+        for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
+        {
+            for (int column = this.Board.GetMaxIndex(); column >= 0; column--)
+            {
+                if (this.Board.GetSquares()[row, column].GetOccupant() != null)
+                {
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    {
+                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
+                        canMove |= this.TryStepMove(rightStep, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+
+                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
+                        canMove |= this.TryStepMove(leftStep, this.Board, false);
+                        if (canMove)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+        }
+
+        return false;
+    } // !.ScanSecondPlayerMoves
+
+    public void PromotePieces(Board board)
+    {
+        // First row: X pieces become kings
+        int row = 0;
+        for (int column = 0; column <= board.GetMaxIndex(); column++)
+        {
+            if (board.GetSquares()[row, column].GetOccupant() != null)
+            {
+                if (board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
+                {
+                    board.GetSquares()[row, column].GetOccupant().SetSide(PieceKind.K);
+                    Position position = new Position(row, column);
+                    this.OnPieceMoved(position, PieceKind.K);
+                }
+            }
+        }
+
+        // Last row: O pieces become kings
+        row = board.GetMaxIndex();
+        for (int column = 0; column <= board.GetMaxIndex(); column++)
+        {
+            if (board.GetSquares()[row, column].GetOccupant() != null)
+            {
+                if (board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                {
+                    board.GetSquares()[row, column].GetOccupant().SetSide(PieceKind.U);
+                    Position position = new Position(row, column);
+                    this.OnPieceMoved(position, PieceKind.U);
+                }
+            }
+        }
+    } // !.PromotePieces
+
+    public void SwitchTurn()
+    {
+        this.firstPlayer.SetWhite(!this.firstPlayer.GetWhite());
+        this.secondPlayer.SetWhite(!this.secondPlayer.GetWhite());
+
+        this.RaisePlayerChanged();
+    } // !.SwitchTurn
+
+    private void RaisePlayerChanged()
+    {
+        if (this.playerChanged != null)
+        {
+            this.playerChanged(this.GetFirstPlayer().GetWhite() ? this.GetFirstPlayer() : this.GetSecondPlayer());
+        }
+    } // !.RaisePlayerChanged
+
+    public void EndTurn()
+    {
+        bool firstOut, secondOut;
+        if (this.firstPlayer.GetWhite())
+        {
+            this.firstPlayer.SetActive(this.CanFirstPlayerMove(this.Board));
+        }
+        else
+        {
+            this.secondPlayer.SetActive(this.CanSecondPlayerMove(this.Board));
+        }
+
+        firstOut = this.firstPlayer.GetPoints() == 0 && this.secondPlayer.GetPoints() > 0;
+        secondOut = this.secondPlayer.GetPoints() == 0 && this.firstPlayer.GetPoints() > 0;
+
+        if (firstOut | secondOut)
+        {
+            this.turnEnded = true;
+            this.TallyScore();
+            Piece first = this.firstPlayer;
+            first.SetOffset(first.GetOffset() + this.firstPlayer.GetMoves());
+            Piece second = this.secondPlayer;
+            second.SetOffset(second.GetOffset() + this.secondPlayer.GetMoves());
+            this.ReportScore();
+        }
+    } // !.EndTurn
+
+    // Adds up the pieces of each side and keeps only the leader's margin
+    private void TallyScore()
+    {
+        for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
+        {
+            for (int column = this.Board.GetMaxIndex(); column >= 0; column--)
+            {
+                if (this.Board.GetSquares()[row, column].GetOccupant() != null)
+                {
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
+                    {
+                        // One point per piece
+                        this.firstPlayer.SetMoves(this.firstPlayer.GetMoves() + 1);
+                    }
+                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.K)
+                    {
+                        // Four points per king
+                        this.firstPlayer.SetMoves(this.firstPlayer.GetMoves() + 4);
+                    }
+                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    {
+                        this.secondPlayer.SetMoves(this.secondPlayer.GetMoves() + 1);
+                    }
+                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.U)
+                    {
+                        this.secondPlayer.SetMoves(this.secondPlayer.GetMoves() + 4);
+                    }
+                }
+            }
+        }
+
+        if (this.firstPlayer.GetMoves() > this.secondPlayer.GetMoves())
+        {
+            this.firstPlayer.SetMoves(this.firstPlayer.GetMoves() - this.secondPlayer.GetMoves());
+            this.secondPlayer.SetMoves(0);
+        }
+        else if (this.firstPlayer.GetMoves() < this.secondPlayer.GetMoves())
+        {
+            this.secondPlayer.SetMoves(this.secondPlayer.GetMoves() - this.firstPlayer.GetMoves());
+            this.firstPlayer.SetMoves(0);
+        }
+        else
+        {
+            this.firstPlayer.SetMoves(0);
+            this.secondPlayer.SetMoves(0);
+        }
+    } // !.TallyScore
+
+    #endregion [Moving]
+} // !.CheckersGame

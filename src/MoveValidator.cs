@@ -1,0 +1,82 @@
+using System;
+
+public static class MoveValidator
+{
+    public static string Placeholder = StringResolver.fo(-1218531195);
+    internal static bool IsWellFormedMove(string move, int size) {
+        bool result = true;
+        if (move.Length != 5 || move[2] != '>' || move[0] < 'A' || move[0] > Convert.ToChar((65 + size)) || move[3] < 'A' || move[3] > Convert.ToChar((65 + size)) || move[1] < 'a' || move[1] > Convert.ToChar((97 + size)) || move[4] < 'a' || move[4] > Convert.ToChar((97 + size))) {
+            result = false;
+        }
+        else {
+            result = true;
+        }
+        return result;
+    }
+    private static bool IsAllLetters(string text) {
+        bool result = true;
+        foreach (char letter in text) {
+            if (char.IsLetter(letter) == false) {
+                result = false;
+                break;
+            }
+        }
+        return result;
+    }
+    public static bool IsValidName(string name) {
+        bool lettersOk = IsAllLetters(name) || name == StringResolver.fo(-1218472727);
+        bool lengthOk = name.Length <= 20 || name == StringResolver.fo(-1218472727);
+        bool result = lengthOk && lettersOk;
+        return result;
+    }
+    internal static bool IsEnPassantCapture(Board.Square from, Board.Square to, Board board, string name) {
+        bool result = false;
+        if (from.ge() == null) {
+            result = false;
+        }
+        else if (name == from.ge().GetPiece().GetName()) {
+            if (from.ge().GetSide() == PieceKind.O || from.ge().GetSide() == PieceKind.X) {
+                if (from.ge().GetSide() == PieceKind.O) {
+                    if ((Math.Abs((to.cz().GetColumn() - from.cz().GetColumn())) == 1 && (to.cz().GetRow() - from.cz().GetRow()) == 1 && to.ge() == null) || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false) {
+                        result = true;
+                    }
+                }
+                else {
+                    if ((Math.Abs((to.cz().GetColumn() - from.cz().GetColumn())) == 1 && (to.cz().GetRow() - from.cz().GetRow()) == -1 && to.ge() == null) || (to.cz().GetColumn()) - (from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false) {
+                        result = true;
+                    }
+                }
+            }
+            else {
+                if ((Math.Abs((to.cz().GetColumn() - from.cz().GetColumn())) == 1 && Math.Abs(to.cz().GetRow() - from.cz().GetRow()) == 1 && to.ge() == null) || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn()) - (from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false) {
+                    result = true;
+                }
+            }
+        }
+        return result;
+    }
+    internal static bool CanEnPassantCapture(Board.Square from, Board.Square to, Board board, string name) {
+        bool result = false;
+        if (from.ge() == null) {
+            result = false;
+        }
+        else if (from.ge().GetSide() == PieceKind.O || from.ge().GetSide() == PieceKind.X) {
+            if (from.ge().GetSide() == PieceKind.O) {
+                if ((Math.Abs((to.cz().GetColumn() - from.cz().GetColumn())) == 1 && (to.cz().GetRow() - from.cz().GetRow()) == 1 && to.ge() == null) || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false) {
+                    result = true;
+                }
+            }
+            else {
+                if ((Math.Abs((to.cz().GetColumn() - from.cz().GetColumn())) == 1 && (to.cz().GetRow() - from.cz().GetRow()) == -1 && to.ge() == null) || (to.cz().GetColumn()) - (from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false) {
+                    result = true;
+                }
+            }
+        }
+        else {
+            if ((Math.Abs((to.cz().GetColumn() - from.cz().GetColumn())) == 1 && Math.Abs(to.cz().GetRow() - from.cz().GetRow()) == 1 && to.ge() == null) || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn()) - (from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == 2 && to.ge() == null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() + 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == -2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() - 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false || (to.cz().GetColumn() - from.cz().GetColumn()) == 2 && (to.cz().GetRow() - from.cz().GetRow()) == -2 && to.ge() == null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge() != null && board.cw()[from.cz().GetRow() - 1, from.cz().GetColumn() + 1].ge().GetPiece().GetName().Equals(from.ge().GetPiece().GetName()) == false) {
+                result = true;
+            }
+        }
+        return result;
+    }
+}

@@ -1,0 +1,14 @@
+public sealed class PlayerRecord
+{
+    public PlayerRecord()
+    {
+    }
+
+    public string Name;
+    public int Score;
+
+    public string GetName() {
+        string name = Name;
+        return name;
+    }
+}

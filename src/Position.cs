@@ -1,0 +1,39 @@
+public struct Position
+{
+    private int row;
+
+    public int GetRow()
+    {
+        int value = row;
+        return value;
+    }
+
+    public void SetRow(int value)
+    {
+        row = value;
+    }
+    private int column;
+
+    public int GetColumn()
+    {
+        int value = column;
+        return value;
+    }
+
+    public void SetColumn(int value)
+    {
+        column = value;
+    }
+
+    public Position(int row, int column)
+    {
+        this.row = row;
+        this.column = column;
+    }
+
+    public override string ToString()
+    {
+        string text = StringResolver.fo(-1218531152) + row.ToString() + StringResolver.fo(-1218531144) + column.ToString() + StringResolver.fo(-1218531168);
+        return text;
+    }
+}

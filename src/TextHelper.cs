@@ -1,0 +1,20 @@
+internal sealed class TextHelper
+{
+    public TextHelper()
+    {
+    }
+
+    public static string GetHeaderText()
+    {
+        return StringResolver.fo(-1218472744);
+    }
+    public static string GetFooterText()
+    {
+        return StringResolver.fo(-1218472781);
+    }
+    public static object CreateBuffer()
+    {
+        object buffer = new object[3];
+        return buffer;
+    }
+}
