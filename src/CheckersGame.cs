@@ -248,14 +248,14 @@ public sealed class CheckersGame
                 {
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
-                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
+                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
                         moved |= this.TryExecuteMove(rightJump, this.Board, false);
                         if (moved)
                         {
                             return rightJump;
                         }
 
-                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
+                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
                         moved |= this.TryExecuteMove(leftJump, this.Board, false);
                         if (moved)
                         {
@@ -274,14 +274,14 @@ public sealed class CheckersGame
                 {
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
-                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
+                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
                         moved |= this.TryExecuteMove(rightStep, this.Board, false);
                         if (moved)
                         {
                             return rightStep;
                         }
 
-                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
+                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
                         moved |= this.TryExecuteMove(leftStep, this.Board, false);
                         if (moved)
                         {
@@ -339,14 +339,14 @@ public sealed class CheckersGame
                             this.RaisePositionChanged(new Position(fromRow + 1, fromColumn - 1));
                         }
 
-                        string nextRight = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) + 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) + 2);
+                        string nextRight = move[3].ToString() + move[4].ToString() + ">" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) + 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) + 2);
                         continued = this.TryExecuteMove(nextRight, board, false);
                         if (continued)
                         {
                             this.ResolveMove(nextRight);
                         }
 
-                        string nextLeft = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) - 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) + 2);
+                        string nextLeft = move[3].ToString() + move[4].ToString() + ">" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) - 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) + 2);
                         continued = this.TryExecuteMove(nextLeft, board, false);
                         if (continued)
                         {
@@ -372,14 +372,14 @@ public sealed class CheckersGame
                             this.RaisePositionChanged(new Position(fromRow - 1, fromColumn - 1));
                         }
 
-                        string nextRight = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) + 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) - 2);
+                        string nextRight = move[3].ToString() + move[4].ToString() + ">" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) + 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) - 2);
                         continued = this.TryExecuteMove(nextRight, board, false);
                         if (continued)
                         {
                             this.ResolveMove(nextRight);
                         }
 
-                        string nextLeft = move[3].ToString() + move[4].ToString() + "->" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) - 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) - 2);
+                        string nextLeft = move[3].ToString() + move[4].ToString() + ">" + char.ConvertFromUtf32(Convert.ToInt32(move[3]) - 2) + char.ConvertFromUtf32(Convert.ToInt32(move[4]) - 2);
                         continued = this.TryExecuteMove(nextLeft, board, false);
                         if (continued)
                         {
@@ -418,14 +418,14 @@ public sealed class CheckersGame
                 {
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
                     {
-                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
+                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
                         canMove |= this.TryStepMove(rightJump, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
-                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
+                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
                         canMove |= this.TryStepMove(leftJump, this.Board, false);
                         if (canMove)
                         {
@@ -444,14 +444,14 @@ public sealed class CheckersGame
                 {
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
-                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
+                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
                         canMove |= this.TryStepMove(rightStep, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
-                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
+                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
                         canMove |= this.TryStepMove(leftStep, this.Board, false);
                         if (canMove)
                         {
@@ -505,14 +505,14 @@ public sealed class CheckersGame
                 {
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
-                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
+                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
                         canMove |= this.TryStepMove(rightJump, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
-                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
+                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
                         canMove |= this.TryStepMove(leftJump, this.Board, false);
                         if (canMove)
                         {
@@ -531,14 +531,14 @@ public sealed class CheckersGame
                 {
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
-                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
+                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
                         canMove |= this.TryStepMove(rightStep, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
-                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + "->" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
+                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
                         canMove |= this.TryStepMove(leftStep, this.Board, false);
                         if (canMove)
                         {

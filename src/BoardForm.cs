@@ -1,0 +1,156 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+internal sealed class BoardForm : Form
+{
+    private const int SquareSize = 48;
+    internal Board.Square[,] bb;
+    internal CheckersGame game;
+    private BoardSquareButton[,] buttons = new BoardSquareButton[0, 0];
+    private BoardSquareButton selected;
+    internal Label turnLine = new Label();
+    internal Label messageLine = new Label();
+
+    public BoardForm()
+    {
+        Text = TextHelper.GetHeaderText();
+        turnLine.SetBounds(8, 8, 480, 20);
+        Controls.Add(turnLine);
+        Controls.Add(messageLine);
+        PieceSlot slot = new PieceSlot();
+        slot.SetIndex(8);
+        slot.SetLabel(MoveValidator.Placeholder);
+        slot.SetTag(StringResolver.fo(-1218472727));
+        slot.SetKind(GameRules.AgainstComputer);
+        StartGame(slot);
+    }
+
+    // Left click: the first click selects a piece, the next one moves it there
+    internal void fz(int row, int column)
+    {
+        if (game.IsTurnEnded())
+        {
+            return;
+        }
+
+        if (selected == null)
+        {
+            if (bb[row, column].GetOccupant() != null)
+            {
+                selected = buttons[row, column];
+                ShowSquare(row, column);
+            }
+
+            return;
+        }
+
+        BoardSquareButton from = selected;
+        string move = SquareName(from.Row, from.Column) + ">" + SquareName(row, column);
+        selected = null;
+        ShowSquare(from.Row, from.Column);
+        if (!game.TryExecuteMove(move, game.GetBoard(), false))
+        {
+            messageLine.Text = "Illegal move: " + move;
+            return;
+        }
+
+        PlayTurn(move);
+        if (game.GetRules() == GameRules.AgainstComputer && !game.IsTurnEnded())
+        {
+            PlayTurn(game.FindCaptureMove(game.GetBoard()));
+        }
+    }
+
+    private void StartGame(PieceSlot slot)
+    {
+        game = new CheckersGame(slot);
+        game.SubscribePositionChanged(new Action<Position>(ShowPosition));
+        game.SubscribePositionChanged(new Action<Piece>(ShowPlayer));
+        game.SubscribeMoveResolver(ResolveChainedMove);
+        game.StatusChanged += status => messageLine.Text = status;
+        BuildGrid();
+        ShowPlayer(game.GetFirstPlayer());
+        messageLine.Text = TextHelper.GetFooterText();
+        if (game.GetRules() == GameRules.AgainstComputer)
+        {
+            PlayTurn(game.FindCaptureMove(game.GetBoard()));
+        }
+    }
+
+    private void PlayTurn(string move)
+    {
+        messageLine.Text = move;
+        game.PromotePieces(game.GetBoard());
+        game.EndTurn();
+        game.SwitchTurn();
+        for (int row = 0; row <= game.GetBoard().GetMaxIndex(); row++)
+        {
+            for (int column = 0; column <= game.GetBoard().GetMaxIndex(); column++)
+            {
+                ShowSquare(row, column);
+            }
+        }
+    }
+
+    private void BuildGrid()
+    {
+        foreach (BoardSquareButton button in buttons)
+        {
+            button.Dispose();
+        }
+
+        bb = game.GetBoard().GetSquares();
+        int size = game.GetBoard().GetMaxIndex() + 1;
+        buttons = new BoardSquareButton[size, size];
+        for (int row = 0; row < size; row++)
+        {
+            for (int column = 0; column < size; column++)
+            {
+                buttons[row, column] = new BoardSquareButton(this, row, column);
+                buttons[row, column].FlatStyle = FlatStyle.Flat;
+                buttons[row, column].Font = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
+                buttons[row, column].SetBounds(8 + column * SquareSize, 32 + row * SquareSize, SquareSize, SquareSize);
+                Controls.Add(buttons[row, column]);
+                ShowSquare(row, column);
+            }
+        }
+
+        messageLine.SetBounds(8, 40 + size * SquareSize, Math.Max(480, size * SquareSize), 40);
+        ClientSize = new Size(16 + Math.Max(480, size * SquareSize), 88 + size * SquareSize);
+    }
+
+    private void ShowSquare(int row, int column)
+    {
+        Occupant occupant = bb[row, column].GetOccupant();
+        buttons[row, column].Text = occupant == null ? string.Empty : occupant.ToString();
+        buttons[row, column].BackColor = buttons[row, column] == selected ? Color.Gold : (row + column) % 2 == 1 ? Color.Peru : Color.Wheat;
+    }
+
+    private void ShowPosition(Position position)
+    {
+        ShowSquare(position.GetRow(), position.GetColumn());
+    }
+
+    // The game hands over the player who waits: the other one moves
+    private void ShowPlayer(Piece waiting)
+    {
+        Piece next = waiting == game.GetFirstPlayer() ? game.GetSecondPlayer() : game.GetFirstPlayer();
+        turnLine.Text = next.GetName() + (next == game.GetFirstPlayer() ? " (X)" : " (O)") + " to move";
+    }
+
+    // A chained jump: shows its two squares and hands back where it ends
+    private Position ResolveChainedMove(string move)
+    {
+        Position destination = new Position(Convert.ToInt32(move[4]) - 97, Convert.ToInt32(move[3]) - 65);
+        ShowSquare(Convert.ToInt32(move[1]) - 97, Convert.ToInt32(move[0]) - 65);
+        ShowPosition(destination);
+        return destination;
+    }
+
+    private static string SquareName(int row, int column)
+    {
+        string name = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97);
+        return name;
+    }
+}

@@ -1,0 +1,5 @@
+public enum GameRules
+{
+    TwoPlayers,
+    AgainstComputer
+}

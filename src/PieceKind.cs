@@ -1,0 +1,8 @@
+public enum PieceKind
+{
+    EmptyCell,
+    X,
+    O,
+    K,
+    U
+}

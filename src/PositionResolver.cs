@@ -1,0 +1,1 @@
+public delegate Position PositionResolver(string move);

@@ -1,0 +1,171 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+// The jobs, played through the window as a user plays them: clicks go to fz(row, column)
+public class BoardFormTests
+{
+    [Fact]
+    public void StartsWithTheBoardAfterTheComputersOpeningMove()
+    {
+        BoardForm form = new BoardForm();
+
+        Assert.Equal("Checkers", form.Text);
+        Assert.Equal(12, Count(form, PieceKind.X));
+        Assert.Equal(12, Count(form, PieceKind.O));
+        Assert.Equal("O", ButtonText(form, 0, 1));
+        Assert.Equal("X", ButtonText(form, 7, 0));
+        Assert.Equal("", ButtonText(form, 2, 7));
+        Assert.Equal("O", ButtonText(form, 3, 6));
+        Assert.Equal("Hc>Gd", form.messageLine.Text);
+        Assert.Equal("Player (X) to move", form.turnLine.Text);
+    }
+
+    [Fact]
+    public void MovesByTwoClicksAndTheComputerAnswers()
+    {
+        BoardForm form = new BoardForm();
+
+        form.fz(5, 0);
+        form.fz(4, 1);
+
+        Assert.Equal("X", ButtonText(form, 4, 1));
+        Assert.Equal("", ButtonText(form, 5, 0));
+        Assert.Equal("Gd>He", form.messageLine.Text);
+        Assert.Equal("O", ButtonText(form, 4, 7));
+        Assert.Equal("Player (X) to move", form.turnLine.Text);
+    }
+
+    [Fact]
+    public void RefusesAnIllegalMoveOrThePieceOfThePlayerWhoWaits()
+    {
+        BoardForm form = new BoardForm();
+        string before = Snapshot(form);
+
+        form.fz(5, 2);
+        form.fz(3, 2);
+        Assert.Equal("Illegal move: Cf>Cd", form.messageLine.Text);
+        form.fz(2, 1);
+        form.fz(3, 2);
+        Assert.Equal("Illegal move: Bc>Cd", form.messageLine.Text);
+
+        Assert.Equal(before, Snapshot(form));
+        form.fz(5, 2);
+        form.fz(4, 3);
+        Assert.Equal("X", ButtonText(form, 4, 3));
+    }
+
+    [Fact]
+    public void ChainedCaptureRemovesBothPiecesAndEndsWhereTheResolverSays()
+    {
+        BoardForm form = new BoardForm();
+        Clear(form);
+        Place(form, 5, 2, PieceKind.X);
+        Place(form, 4, 3, PieceKind.O);
+        Place(form, 2, 5, PieceKind.O);
+        List<string> changed = new List<string>();
+        form.game.SubscribePositionChanged((Position position) => changed.Add(position.ToString()));
+
+        form.fz(5, 2);
+        form.fz(3, 4);
+
+        Assert.Equal(new[] { "(4, 3)", "(2, 5)" }, changed);
+        Assert.Equal("", ButtonText(form, 4, 3));
+        Assert.Equal("", ButtonText(form, 2, 5));
+        Assert.Equal("X", ButtonText(form, 1, 6));
+        Assert.Equal("(1, 6)", form.game.LastPosition.ToString());
+        Assert.Equal(10, form.game.GetSecondPlayer().GetPoints());
+    }
+
+    [Fact]
+    public void PiecesOnTheFarRowBecomeKingsThatMoveBack()
+    {
+        BoardForm form = new BoardForm();
+        Clear(form);
+        Place(form, 1, 2, PieceKind.X);
+        Place(form, 6, 5, PieceKind.O);
+
+        form.fz(1, 2);
+        form.fz(0, 1);
+        Assert.Equal("K", ButtonText(form, 0, 1));
+        Assert.Equal("U", ButtonText(form, 7, 6));
+
+        form.fz(0, 1);
+        form.fz(1, 0);
+        Assert.Equal("K", ButtonText(form, 1, 0));
+    }
+
+    [Fact]
+    public void ComputerJumpsFirstAndSaysWhenItCannotMove()
+    {
+        BoardForm form = new BoardForm();
+        Clear(form);
+        Place(form, 7, 6, PieceKind.X);
+        Place(form, 3, 4, PieceKind.X);
+        Place(form, 2, 3, PieceKind.O);
+        Place(form, 5, 0, PieceKind.O);
+
+        form.fz(7, 6);
+        form.fz(6, 7);
+        Assert.Equal("Dc>Fe", form.messageLine.Text);
+        Assert.Equal("", ButtonText(form, 3, 4));
+
+        Clear(form);
+        Place(form, 7, 0, PieceKind.X);
+        Place(form, 7, 2, PieceKind.X);
+        Place(form, 6, 1, PieceKind.O);
+        Place(form, 5, 6, PieceKind.X);
+        form.fz(5, 6);
+        form.fz(4, 5);
+        Assert.Equal("Cpu can't move!", form.messageLine.Text);
+        Assert.Equal("O", ButtonText(form, 6, 1));
+    }
+
+    [Fact]
+    public void TakingTheLastPieceReportsTheScoreAndTakesNoMoreMoves()
+    {
+        BoardForm form = new BoardForm();
+        Clear(form);
+        Place(form, 5, 2, PieceKind.K);
+        Place(form, 4, 3, PieceKind.O);
+        form.game.GetSecondPlayer().SetPoints(1);
+
+        form.fz(5, 2);
+        form.fz(3, 4);
+
+        Assert.True(form.game.IsTurnEnded());
+        Assert.Equal("\n\nLogical error on reading moves!!!\n\nrow=Player: X:4 = O:0", form.messageLine.Text);
+        form.fz(3, 4);
+        form.fz(2, 3);
+        Assert.Equal("K", ButtonText(form, 3, 4));
+    }
+
+    internal static string ButtonText(BoardForm form, int row, int column)
+    {
+        return form.Controls.OfType<BoardSquareButton>().Single(button => button.Row == row && button.Column == column).Text;
+    }
+
+    private static string Snapshot(BoardForm form)
+    {
+        return string.Concat(form.bb.Cast<Board.Square>().Select(square => square.GetOccupant() == null ? "." : square.GetOccupant().ToString()));
+    }
+
+    private static int Count(BoardForm form, PieceKind kind)
+    {
+        return form.bb.Cast<Board.Square>().Count(square => square.GetOccupant() != null && square.GetOccupant().GetSide() == kind);
+    }
+
+    private static void Clear(BoardForm form)
+    {
+        foreach (Board.Square square in form.bb)
+        {
+            square.SetOccupant(null);
+        }
+    }
+
+    private static void Place(BoardForm form, int row, int column, PieceKind kind)
+    {
+        Piece owner = kind == PieceKind.X || kind == PieceKind.K ? form.game.GetFirstPlayer() : form.game.GetSecondPlayer();
+        form.bb[row, column].SetOccupant(new Occupant(kind, owner));
+    }
+}
