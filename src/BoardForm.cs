@@ -5,25 +5,39 @@ using System.Windows.Forms;
 internal sealed class BoardForm : Form
 {
     private const int SquareSize = 48;
+    private static readonly Font PieceFont = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
     internal Board.Square[,] bb;
     internal CheckersGame game;
     private BoardSquareButton[,] buttons = new BoardSquareButton[0, 0];
     private BoardSquareButton selected;
+    internal TextBox firstName = new TextBox();
+    internal TextBox secondName = new TextBox();
+    internal ComboBox sizeChoice = new ComboBox();
+    internal CheckBox againstComputer = new CheckBox();
+    internal Button newGame = new Button();
     internal Label turnLine = new Label();
     internal Label messageLine = new Label();
 
     public BoardForm()
     {
         Text = TextHelper.GetHeaderText();
-        turnLine.SetBounds(8, 8, 480, 20);
-        Controls.Add(turnLine);
-        Controls.Add(messageLine);
-        PieceSlot slot = new PieceSlot();
-        slot.SetIndex(8);
-        slot.SetLabel(MoveValidator.Placeholder);
-        slot.SetTag(StringResolver.fo(-1218472727));
-        slot.SetKind(GameRules.AgainstComputer);
-        StartGame(slot);
+        firstName.SetBounds(8, 8, 110, 24);
+        firstName.Text = MoveValidator.Placeholder;
+        secondName.SetBounds(124, 8, 110, 24);
+        secondName.Text = StringResolver.fo(-1218472727);
+        sizeChoice.SetBounds(240, 8, 48, 24);
+        sizeChoice.DropDownStyle = ComboBoxStyle.DropDownList;
+        sizeChoice.Items.AddRange(new object[] { 6, 8, 10 });
+        sizeChoice.SelectedItem = 8;
+        againstComputer.SetBounds(296, 8, 168, 24);
+        againstComputer.Text = "Against the computer";
+        againstComputer.Checked = true;
+        newGame.SetBounds(472, 8, 80, 24);
+        newGame.Text = "New game";
+        newGame.Click += OnNewGame;
+        turnLine.SetBounds(8, 40, 480, 20);
+        Controls.AddRange(new Control[] { firstName, secondName, sizeChoice, againstComputer, newGame, turnLine, messageLine });
+        OnNewGame(this, EventArgs.Empty);
     }
 
     // Left click: the first click selects a piece, the next one moves it there
@@ -62,15 +76,37 @@ internal sealed class BoardForm : Form
         }
     }
 
-    private void StartGame(PieceSlot slot)
+    // New game: the same players and mode go on with their score, others make a new game
+    private void OnNewGame(object sender, EventArgs e)
     {
-        game = new CheckersGame(slot);
-        game.SubscribePositionChanged(new Action<Position>(ShowPosition));
-        game.SubscribePositionChanged(new Action<Piece>(ShowPlayer));
-        game.SubscribeMoveResolver(ResolveChainedMove);
-        game.StatusChanged += status => messageLine.Text = status;
+        if (!MoveValidator.IsValidName(firstName.Text) || !MoveValidator.IsValidName(secondName.Text))
+        {
+            messageLine.Text = "A name is letters only, 20 at the most.";
+            return;
+        }
+
+        GameRules mode = againstComputer.Checked ? GameRules.AgainstComputer : GameRules.TwoPlayers;
+        if (game != null && game.GetFirstPlayer().GetName() == firstName.Text && game.GetSecondPlayer().GetName() == secondName.Text && game.GetRules() == mode)
+        {
+            game.StartNewGame((int)sizeChoice.SelectedItem);
+        }
+        else
+        {
+            PieceSlot slot = new PieceSlot();
+            slot.SetIndex((int)sizeChoice.SelectedItem);
+            slot.SetLabel(firstName.Text);
+            slot.SetTag(secondName.Text);
+            slot.SetKind(mode);
+            game = new CheckersGame(slot);
+            game.SubscribePositionChanged(new Action<Position>(ShowPosition));
+            game.SubscribePositionChanged(new Action<Piece>(ShowPlayer));
+            game.SubscribeMoveResolver(ResolveChainedMove);
+            game.StatusChanged += status => messageLine.Text = status;
+            ShowPlayer(game.GetFirstPlayer());
+        }
+
+        selected = null;
         BuildGrid();
-        ShowPlayer(game.GetFirstPlayer());
         messageLine.Text = TextHelper.GetFooterText();
         if (game.GetRules() == GameRules.AgainstComputer)
         {
@@ -109,15 +145,15 @@ internal sealed class BoardForm : Form
             {
                 buttons[row, column] = new BoardSquareButton(this, row, column);
                 buttons[row, column].FlatStyle = FlatStyle.Flat;
-                buttons[row, column].Font = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
-                buttons[row, column].SetBounds(8 + column * SquareSize, 32 + row * SquareSize, SquareSize, SquareSize);
+                buttons[row, column].Font = PieceFont;
+                buttons[row, column].SetBounds(8 + column * SquareSize, 64 + row * SquareSize, SquareSize, SquareSize);
                 Controls.Add(buttons[row, column]);
                 ShowSquare(row, column);
             }
         }
 
-        messageLine.SetBounds(8, 40 + size * SquareSize, Math.Max(480, size * SquareSize), 40);
-        ClientSize = new Size(16 + Math.Max(480, size * SquareSize), 88 + size * SquareSize);
+        messageLine.SetBounds(8, 72 + size * SquareSize, Math.Max(544, size * SquareSize), 88);
+        ClientSize = new Size(16 + Math.Max(544, size * SquareSize), 168 + size * SquareSize);
     }
 
     private void ShowSquare(int row, int column)

@@ -140,6 +140,62 @@ public class BoardFormTests
         Assert.Equal("K", ButtonText(form, 3, 4));
     }
 
+    [Fact]
+    public void NewGameRefusesABadNameAndCarriesTheScoreForTheSamePlayers()
+    {
+        BoardForm form = new BoardForm();
+        form.Show();
+        CheckersGame started = form.game;
+        string before = Snapshot(form);
+        form.firstName.Text = "Ann1";
+        form.newGame.PerformClick();
+        Assert.Same(started, form.game);
+        Assert.Equal(before, Snapshot(form));
+        Assert.Equal("A name is letters only, 20 at the most.", form.messageLine.Text);
+
+        form.firstName.Text = "Player";
+        Clear(form);
+        Place(form, 5, 2, PieceKind.K);
+        Place(form, 4, 3, PieceKind.O);
+        form.game.GetSecondPlayer().SetPoints(1);
+        form.fz(5, 2);
+        form.fz(3, 4);
+        form.sizeChoice.SelectedItem = 10;
+        form.newGame.PerformClick();
+
+        Assert.Same(started, form.game);
+        Assert.False(form.game.IsTurnEnded());
+        Assert.Equal(4, form.game.GetFirstPlayer().GetOffset());
+        Assert.Equal(100, form.Controls.OfType<BoardSquareButton>().Count());
+        Assert.Equal(20, Count(form, PieceKind.X));
+        Assert.Equal(20, Count(form, PieceKind.O));
+        Assert.Equal("", ButtonText(form, 3, 8));
+        Assert.Equal("O", ButtonText(form, 4, 9));
+    }
+
+    [Fact]
+    public void TwoPlayersMoveInTurnOnASmallBoard()
+    {
+        BoardForm form = new BoardForm();
+        form.Show();
+        form.secondName.Text = "Bob";
+        form.againstComputer.Checked = false;
+        form.sizeChoice.SelectedItem = 6;
+        form.newGame.PerformClick();
+        Assert.Equal(6, Count(form, PieceKind.X));
+        Assert.Equal(6, Count(form, PieceKind.O));
+        Assert.Equal("Bob (O) to move", form.turnLine.Text);
+
+        form.fz(1, 0);
+        form.fz(2, 1);
+        Assert.Equal("Player (X) to move", form.turnLine.Text);
+        form.fz(4, 1);
+        form.fz(3, 2);
+        Assert.Equal("Bob (O) to move", form.turnLine.Text);
+        Assert.Equal("O", ButtonText(form, 2, 1));
+        Assert.Equal("X", ButtonText(form, 3, 2));
+    }
+
     internal static string ButtonText(BoardForm form, int row, int column)
     {
         return form.Controls.OfType<BoardSquareButton>().Single(button => button.Row == row && button.Column == column).Text;
