@@ -125,13 +125,7 @@ public class BoardFormTests
     public void TakingTheLastPieceReportsTheScoreAndTakesNoMoreMoves()
     {
         BoardForm form = new BoardForm();
-        Clear(form);
-        Place(form, 5, 2, PieceKind.K);
-        Place(form, 4, 3, PieceKind.O);
-        form.game.GetSecondPlayer().SetPoints(1);
-
-        form.fz(5, 2);
-        form.fz(3, 4);
+        TakeTheLastPieceWithAKing(form);
 
         Assert.True(form.game.IsTurnEnded());
         Assert.Equal("\n\nLogical error on reading moves!!!\n\nrow=Player: X:4 = O:0", form.messageLine.Text);
@@ -154,12 +148,7 @@ public class BoardFormTests
         Assert.Equal("A name is letters only, 20 at the most.", form.messageLine.Text);
 
         form.firstName.Text = "Player";
-        Clear(form);
-        Place(form, 5, 2, PieceKind.K);
-        Place(form, 4, 3, PieceKind.O);
-        form.game.GetSecondPlayer().SetPoints(1);
-        form.fz(5, 2);
-        form.fz(3, 4);
+        TakeTheLastPieceWithAKing(form);
         form.sizeChoice.SelectedItem = 10;
         form.newGame.PerformClick();
 
@@ -196,7 +185,7 @@ public class BoardFormTests
         Assert.Equal("X", ButtonText(form, 3, 2));
     }
 
-    internal static string ButtonText(BoardForm form, int row, int column)
+    private static string ButtonText(BoardForm form, int row, int column)
     {
         return form.Controls.OfType<BoardSquareButton>().Single(button => button.Row == row && button.Column == column).Text;
     }
@@ -209,6 +198,16 @@ public class BoardFormTests
     private static int Count(BoardForm form, PieceKind kind)
     {
         return form.bb.Cast<Board.Square>().Count(square => square.GetOccupant() != null && square.GetOccupant().GetSide() == kind);
+    }
+
+    private static void TakeTheLastPieceWithAKing(BoardForm form)
+    {
+        Clear(form);
+        Place(form, 5, 2, PieceKind.K);
+        Place(form, 4, 3, PieceKind.O);
+        form.game.GetSecondPlayer().SetPoints(1);
+        form.fz(5, 2);
+        form.fz(3, 4);
     }
 
     private static void Clear(BoardForm form)
