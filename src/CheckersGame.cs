@@ -206,7 +206,7 @@ public sealed class CheckersGame
         string leaderName = firstLeads ? this.GetFirstPlayer().GetName() : this.GetSecondPlayer().GetName();
         int leaderOffset = firstLeads ? this.GetFirstPlayer().GetOffset() : this.GetSecondPlayer().GetOffset();
         int otherOffset = !firstLeads ? this.GetFirstPlayer().GetOffset() : this.GetSecondPlayer().GetOffset();
-        if (!tied)
+        if (tied)
         {
             message = string.Format("\n\nLogical error on reading moves!!!\n\nrow={0}: X:{1} = O:{2}", leaderName, leaderOffset, otherOffset);
         }
@@ -228,8 +228,8 @@ public sealed class CheckersGame
     public void StartNewGame(int size)
     {
         double pieces = this.PiecesPerSide(size);
-        this.firstPlayer = new Piece(this.firstPlayer.GetName(), (int)pieces, true, this.firstPlayer.GetMoves());
-        this.secondPlayer = new Piece(this.secondPlayer.GetName(), (int)pieces, false, this.secondPlayer.GetMoves());
+        this.firstPlayer = new Piece(this.firstPlayer.GetName(), (int)pieces, true, this.firstPlayer.GetOffset());
+        this.secondPlayer = new Piece(this.secondPlayer.GetName(), (int)pieces, false, this.secondPlayer.GetOffset());
         this.Board = new Board(size, this.firstPlayer, this.secondPlayer);
         this.LastPosition = new Position(-1, -1);
         this.turnEnded = false;
@@ -418,14 +418,14 @@ public sealed class CheckersGame
                 {
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
                     {
-                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
+                        string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 95);
                         canMove |= this.TryStepMove(rightJump, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
-                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
+                        string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 95);
                         canMove |= this.TryStepMove(leftJump, this.Board, false);
                         if (canMove)
                         {
@@ -442,16 +442,16 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
                     {
-                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
+                        string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 96);
                         canMove |= this.TryStepMove(rightStep, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
-                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
+                        string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 96);
                         canMove |= this.TryStepMove(leftStep, this.Board, false);
                         if (canMove)
                         {

@@ -119,6 +119,20 @@ public class BoardFormTests
         form.fz(4, 5);
         Assert.Equal("Cpu can't move!", form.messageLine.Text);
         Assert.Equal("O", ButtonText(form, 6, 1));
+        Assert.True(form.game.GetFirstPlayer().GetActive());
+
+        Clear(form);
+        for (int column = 0; column < 8; column += 2)
+        {
+            Place(form, 7, column, PieceKind.X);
+            Place(form, 6, column + 1, PieceKind.O);
+        }
+
+        Place(form, 1, 2, PieceKind.X);
+        form.fz(1, 2);
+        form.fz(0, 1);
+        Assert.Equal("Cpu can't move!", form.messageLine.Text);
+        Assert.True(form.game.GetFirstPlayer().GetActive());
     }
 
     [Fact]
@@ -128,7 +142,7 @@ public class BoardFormTests
         TakeTheLastPieceWithAKing(form);
 
         Assert.True(form.game.IsTurnEnded());
-        Assert.Equal("\n\nLogical error on reading moves!!!\n\nrow=Player: X:4 = O:0", form.messageLine.Text);
+        Assert.Equal("XO:4 = OX:0", form.messageLine.Text);
         form.fz(3, 4);
         form.fz(2, 3);
         Assert.Equal("K", ButtonText(form, 3, 4));
@@ -160,6 +174,8 @@ public class BoardFormTests
         Assert.Equal(20, Count(form, PieceKind.O));
         Assert.Equal("", ButtonText(form, 3, 8));
         Assert.Equal("O", ButtonText(form, 4, 9));
+        form.newGame.PerformClick();
+        Assert.Equal(4, form.game.GetFirstPlayer().GetOffset());
     }
 
     [Fact]
