@@ -36,12 +36,6 @@ public sealed class Board
         return value;
     }
 
-    internal Square[,] cw()
-    {
-        Square[,] value = squares;
-        return value;
-    }
-
     public sealed class Square
     {
         private Position position;
@@ -64,25 +58,10 @@ public sealed class Board
             occupant = value;
         }
 
-        internal Occupant ge()
-        {
-            Occupant value = occupant;
-            return value;
-        }
-
-        internal Position cz()
+        internal Position GetPosition()
         {
             Position value = position;
             return value;
-        }
-
-        internal Occupant ec
-        {
-            get
-            {
-                Occupant value = occupant;
-                return value;
-            }
         }
     }
 }

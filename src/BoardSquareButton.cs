@@ -18,7 +18,7 @@ internal sealed class BoardSquareButton : Button
     {
         if (e.Button == MouseButtons.Right)
         {
-            _ = form.bb[Row, Column].ec;
+            _ = form.bb[Row, Column].GetOccupant();
         }
         else
         {
