@@ -6,7 +6,7 @@ internal sealed class BoardForm : Form
 {
     private const int SquareSize = 48;
     private static readonly Font PieceFont = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
-    internal Board.Square[,] bb;
+    internal Board.Square[,] squares;
     internal CheckersGame game;
     private BoardSquareButton[,] buttons = new BoardSquareButton[0, 0];
     private BoardSquareButton selected;
@@ -24,7 +24,7 @@ internal sealed class BoardForm : Form
         firstName.SetBounds(8, 8, 110, 24);
         firstName.Text = MoveValidator.Placeholder;
         secondName.SetBounds(124, 8, 110, 24);
-        secondName.Text = StringResolver.fo(-1218472727);
+        secondName.Text = StringResolver.GetString(-1218472727);
         sizeChoice.SetBounds(240, 8, 48, 24);
         sizeChoice.DropDownStyle = ComboBoxStyle.DropDownList;
         sizeChoice.Items.AddRange(new object[] { 6, 8, 10 });
@@ -41,7 +41,7 @@ internal sealed class BoardForm : Form
     }
 
     // Left click: the first click selects a piece, the next one moves it there
-    internal void fz(int row, int column)
+    internal void ClickSquare(int row, int column)
     {
         if (game.IsTurnEnded())
         {
@@ -50,7 +50,7 @@ internal sealed class BoardForm : Form
 
         if (selected == null)
         {
-            if (bb[row, column].GetOccupant() != null)
+            if (squares[row, column].GetOccupant() != null)
             {
                 selected = buttons[row, column];
                 ShowSquare(row, column);
@@ -136,7 +136,7 @@ internal sealed class BoardForm : Form
             button.Dispose();
         }
 
-        bb = game.GetBoard().GetSquares();
+        squares = game.GetBoard().GetSquares();
         int size = game.GetBoard().GetMaxIndex() + 1;
         buttons = new BoardSquareButton[size, size];
         for (int row = 0; row < size; row++)
@@ -158,7 +158,7 @@ internal sealed class BoardForm : Form
 
     private void ShowSquare(int row, int column)
     {
-        Occupant occupant = bb[row, column].GetOccupant();
+        Occupant occupant = squares[row, column].GetOccupant();
         buttons[row, column].Text = occupant == null ? string.Empty : occupant.ToString();
         buttons[row, column].BackColor = buttons[row, column] == selected ? Color.Gold : (row + column) % 2 == 1 ? Color.Peru : Color.Wheat;
     }

@@ -18,11 +18,11 @@ internal sealed class BoardSquareButton : Button
     {
         if (e.Button == MouseButtons.Right)
         {
-            _ = form.bb[Row, Column].GetOccupant();
+            _ = form.squares[Row, Column].GetOccupant();
         }
         else
         {
-            form.fz(Row, Column);
+            form.ClickSquare(Row, Column);
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 public static class MoveValidator
 {
-    public static string Placeholder = StringResolver.fo(-1218531195);
+    public static string Placeholder = StringResolver.GetString(-1218531195);
     internal static bool IsWellFormedMove(string move, int size) {
         bool result = true;
         if (move.Length != 5 || move[2] != '>' || move[0] < 'A' || move[0] > Convert.ToChar((65 + size)) || move[3] < 'A' || move[3] > Convert.ToChar((65 + size)) || move[1] < 'a' || move[1] > Convert.ToChar((97 + size)) || move[4] < 'a' || move[4] > Convert.ToChar((97 + size))) {
@@ -24,8 +24,8 @@ public static class MoveValidator
         return result;
     }
     public static bool IsValidName(string name) {
-        bool lettersOk = IsAllLetters(name) || name == StringResolver.fo(-1218472727);
-        bool lengthOk = name.Length <= 20 || name == StringResolver.fo(-1218472727);
+        bool lettersOk = IsAllLetters(name) || name == StringResolver.GetString(-1218472727);
+        bool lengthOk = name.Length <= 20 || name == StringResolver.GetString(-1218472727);
         bool result = lengthOk && lettersOk;
         return result;
     }

@@ -33,7 +33,7 @@ public struct Position
 
     public override string ToString()
     {
-        string text = StringResolver.fo(-1218531152) + row.ToString() + StringResolver.fo(-1218531144) + column.ToString() + StringResolver.fo(-1218531168);
+        string text = StringResolver.GetString(-1218531152) + row.ToString() + StringResolver.GetString(-1218531144) + column.ToString() + StringResolver.GetString(-1218531168);
         return text;
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 internal static class StringResolver
 {
-    internal static string fo(int id)
+    internal static string GetString(int id)
     {
         switch (id)
         {

@@ -6,11 +6,11 @@ internal sealed class TextHelper
 
     public static string GetHeaderText()
     {
-        return StringResolver.fo(-1218472744);
+        return StringResolver.GetString(-1218472744);
     }
     public static string GetFooterText()
     {
-        return StringResolver.fo(-1218472781);
+        return StringResolver.GetString(-1218472781);
     }
     public static object CreateBuffer()
     {

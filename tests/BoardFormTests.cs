@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// The jobs, played through the window as a user plays them: clicks go to fz(row, column)
+// Games played through the window as a user plays them: clicks go to ClickSquare(row, column)
 public class BoardFormTests
 {
     [Fact]
@@ -26,8 +26,8 @@ public class BoardFormTests
     {
         BoardForm form = new BoardForm();
 
-        form.fz(5, 0);
-        form.fz(4, 1);
+        form.ClickSquare(5, 0);
+        form.ClickSquare(4, 1);
 
         Assert.Equal("X", ButtonText(form, 4, 1));
         Assert.Equal("", ButtonText(form, 5, 0));
@@ -42,16 +42,16 @@ public class BoardFormTests
         BoardForm form = new BoardForm();
         string before = Snapshot(form);
 
-        form.fz(5, 2);
-        form.fz(3, 2);
+        form.ClickSquare(5, 2);
+        form.ClickSquare(3, 2);
         Assert.Equal("Illegal move: Cf>Cd", form.messageLine.Text);
-        form.fz(2, 1);
-        form.fz(3, 2);
+        form.ClickSquare(2, 1);
+        form.ClickSquare(3, 2);
         Assert.Equal("Illegal move: Bc>Cd", form.messageLine.Text);
 
         Assert.Equal(before, Snapshot(form));
-        form.fz(5, 2);
-        form.fz(4, 3);
+        form.ClickSquare(5, 2);
+        form.ClickSquare(4, 3);
         Assert.Equal("X", ButtonText(form, 4, 3));
     }
 
@@ -66,8 +66,8 @@ public class BoardFormTests
         List<string> changed = new List<string>();
         form.game.SubscribePositionChanged((Position position) => changed.Add(position.ToString()));
 
-        form.fz(5, 2);
-        form.fz(3, 4);
+        form.ClickSquare(5, 2);
+        form.ClickSquare(3, 4);
 
         Assert.Equal(new[] { "(4, 3)", "(2, 5)" }, changed);
         Assert.Equal("", ButtonText(form, 4, 3));
@@ -85,13 +85,13 @@ public class BoardFormTests
         Place(form, 1, 2, PieceKind.X);
         Place(form, 6, 5, PieceKind.O);
 
-        form.fz(1, 2);
-        form.fz(0, 1);
+        form.ClickSquare(1, 2);
+        form.ClickSquare(0, 1);
         Assert.Equal("K", ButtonText(form, 0, 1));
         Assert.Equal("U", ButtonText(form, 7, 6));
 
-        form.fz(0, 1);
-        form.fz(1, 0);
+        form.ClickSquare(0, 1);
+        form.ClickSquare(1, 0);
         Assert.Equal("K", ButtonText(form, 1, 0));
     }
 
@@ -105,8 +105,8 @@ public class BoardFormTests
         Place(form, 2, 3, PieceKind.O);
         Place(form, 5, 0, PieceKind.O);
 
-        form.fz(7, 6);
-        form.fz(6, 7);
+        form.ClickSquare(7, 6);
+        form.ClickSquare(6, 7);
         Assert.Equal("Dc>Fe", form.messageLine.Text);
         Assert.Equal("", ButtonText(form, 3, 4));
 
@@ -115,8 +115,8 @@ public class BoardFormTests
         Place(form, 7, 2, PieceKind.X);
         Place(form, 6, 1, PieceKind.O);
         Place(form, 5, 6, PieceKind.X);
-        form.fz(5, 6);
-        form.fz(4, 5);
+        form.ClickSquare(5, 6);
+        form.ClickSquare(4, 5);
         Assert.Equal("Cpu can't move!", form.messageLine.Text);
         Assert.Equal("O", ButtonText(form, 6, 1));
         Assert.True(form.game.GetFirstPlayer().GetActive());
@@ -129,8 +129,8 @@ public class BoardFormTests
         }
 
         Place(form, 1, 2, PieceKind.X);
-        form.fz(1, 2);
-        form.fz(0, 1);
+        form.ClickSquare(1, 2);
+        form.ClickSquare(0, 1);
         Assert.Equal("Cpu can't move!", form.messageLine.Text);
         Assert.True(form.game.GetFirstPlayer().GetActive());
     }
@@ -143,8 +143,8 @@ public class BoardFormTests
 
         Assert.True(form.game.IsTurnEnded());
         Assert.Equal("XO:4 = OX:0", form.messageLine.Text);
-        form.fz(3, 4);
-        form.fz(2, 3);
+        form.ClickSquare(3, 4);
+        form.ClickSquare(2, 3);
         Assert.Equal("K", ButtonText(form, 3, 4));
     }
 
@@ -191,11 +191,11 @@ public class BoardFormTests
         Assert.Equal(6, Count(form, PieceKind.O));
         Assert.Equal("Bob (O) to move", form.turnLine.Text);
 
-        form.fz(1, 0);
-        form.fz(2, 1);
+        form.ClickSquare(1, 0);
+        form.ClickSquare(2, 1);
         Assert.Equal("Player (X) to move", form.turnLine.Text);
-        form.fz(4, 1);
-        form.fz(3, 2);
+        form.ClickSquare(4, 1);
+        form.ClickSquare(3, 2);
         Assert.Equal("Bob (O) to move", form.turnLine.Text);
         Assert.Equal("O", ButtonText(form, 2, 1));
         Assert.Equal("X", ButtonText(form, 3, 2));
@@ -208,12 +208,12 @@ public class BoardFormTests
 
     private static string Snapshot(BoardForm form)
     {
-        return string.Concat(form.bb.Cast<Board.Square>().Select(square => square.GetOccupant() == null ? "." : square.GetOccupant().ToString()));
+        return string.Concat(form.squares.Cast<Board.Square>().Select(square => square.GetOccupant() == null ? "." : square.GetOccupant().ToString()));
     }
 
     private static int Count(BoardForm form, PieceKind kind)
     {
-        return form.bb.Cast<Board.Square>().Count(square => square.GetOccupant() != null && square.GetOccupant().GetSide() == kind);
+        return form.squares.Cast<Board.Square>().Count(square => square.GetOccupant() != null && square.GetOccupant().GetSide() == kind);
     }
 
     private static void TakeTheLastPieceWithAKing(BoardForm form)
@@ -222,13 +222,13 @@ public class BoardFormTests
         Place(form, 5, 2, PieceKind.K);
         Place(form, 4, 3, PieceKind.O);
         form.game.GetSecondPlayer().SetPoints(1);
-        form.fz(5, 2);
-        form.fz(3, 4);
+        form.ClickSquare(5, 2);
+        form.ClickSquare(3, 4);
     }
 
     private static void Clear(BoardForm form)
     {
-        foreach (Board.Square square in form.bb)
+        foreach (Board.Square square in form.squares)
         {
             square.SetOccupant(null);
         }
@@ -237,6 +237,6 @@ public class BoardFormTests
     private static void Place(BoardForm form, int row, int column, PieceKind kind)
     {
         Piece owner = kind == PieceKind.X || kind == PieceKind.K ? form.game.GetFirstPlayer() : form.game.GetSecondPlayer();
-        form.bb[row, column].SetOccupant(new Occupant(kind, owner));
+        form.squares[row, column].SetOccupant(new Occupant(kind, owner));
     }
 }
