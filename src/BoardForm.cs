@@ -72,7 +72,7 @@ internal sealed class BoardForm : Form
         PlayTurn(move);
         if (game.GetRules() == GameRules.AgainstComputer && !game.IsTurnEnded())
         {
-            PlayTurn(game.FindCaptureMove(game.GetBoard()));
+            PlayTurn(game.PlayComputerMove(game.GetBoard()));
         }
     }
 
@@ -98,8 +98,8 @@ internal sealed class BoardForm : Form
             slot.SetTag(secondName.Text);
             slot.SetKind(mode);
             game = new CheckersGame(slot);
-            game.SubscribePositionChanged(new Action<Position>(ShowPosition));
-            game.SubscribePositionChanged(new Action<Piece>(ShowPlayer));
+            game.SubscribePositionChanged(ShowPosition);
+            game.SubscribePlayerChanged(ShowPlayer);
             game.SubscribeMoveResolver(ResolveChainedMove);
             game.StatusChanged += status => messageLine.Text = status;
             ShowPlayer(game.GetFirstPlayer());
@@ -110,7 +110,7 @@ internal sealed class BoardForm : Form
         messageLine.Text = TextHelper.GetFooterText();
         if (game.GetRules() == GameRules.AgainstComputer)
         {
-            PlayTurn(game.FindCaptureMove(game.GetBoard()));
+            PlayTurn(game.PlayComputerMove(game.GetBoard()));
         }
     }
 

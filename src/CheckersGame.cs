@@ -60,7 +60,7 @@ public sealed class CheckersGame
         while (!ReferenceEquals(current, previous));
     }
 
-    public void SubscribePositionChanged(Action<Piece> handler)
+    public void SubscribePlayerChanged(Action<Piece> handler)
     {
         Action<Piece> current = this.playerChanged;
         Action<Piece> previous;
@@ -73,7 +73,7 @@ public sealed class CheckersGame
         while (!ReferenceEquals(current, previous));
     }
 
-    public void UnsubscribePositionChanged(Action<Piece> handler)
+    public void UnsubscribePlayerChanged(Action<Piece> handler)
     {
         Action<Piece> current = this.playerChanged;
         Action<Piece> previous;
@@ -237,7 +237,7 @@ public sealed class CheckersGame
     }
 
     // Computer move: a jump first, otherwise a single step
-    public string FindCaptureMove(Board board)
+    public string PlayComputerMove(Board board)
     {
         bool moved = false;
         for (int row = this.Board.GetMaxIndex(); row >= 0; row--)
@@ -294,7 +294,7 @@ public sealed class CheckersGame
 
         this.secondPlayer.SetActive(false);
         return "Cpu can't move!";
-    } // !.FindCaptureMove
+    } // !.PlayComputerMove
 
     public bool TryExecuteMove(string move, Board board, bool isChained)
     {
@@ -311,7 +311,7 @@ public sealed class CheckersGame
             Board.Square source = board.GetSquares()[fromRow, fromColumn];
             Board.Square target = board.GetSquares()[toRow, toColumn];
 
-            if (MoveValidator.IsEnPassantCapture(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
+            if (MoveValidator.IsLegalMove(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
             {
                 moved = true;
                 target.SetOccupant(source.GetOccupant());
@@ -419,14 +419,14 @@ public sealed class CheckersGame
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
                     {
                         string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 95);
-                        canMove |= this.TryStepMove(rightJump, this.Board, false);
+                        canMove |= this.CanMakeMove(rightJump, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
                         string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 95);
-                        canMove |= this.TryStepMove(leftJump, this.Board, false);
+                        canMove |= this.CanMakeMove(leftJump, this.Board, false);
                         if (canMove)
                         {
                             return true;
@@ -445,14 +445,14 @@ public sealed class CheckersGame
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
                     {
                         string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 96);
-                        canMove |= this.TryStepMove(rightStep, this.Board, false);
+                        canMove |= this.CanMakeMove(rightStep, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
                         string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 96);
-                        canMove |= this.TryStepMove(leftStep, this.Board, false);
+                        canMove |= this.CanMakeMove(leftStep, this.Board, false);
                         if (canMove)
                         {
                             return true;
@@ -471,7 +471,7 @@ public sealed class CheckersGame
         return canMove;
     } // !.CanSecondPlayerMove
 
-    public bool TryStepMove(string move, Board board, bool isChained)
+    public bool CanMakeMove(string move, Board board, bool isChained)
     {
         bool canMove = false;
         Board.Square source, target;
@@ -485,14 +485,14 @@ public sealed class CheckersGame
             source = board.GetSquares()[fromRow, fromColumn];
             target = board.GetSquares()[toRow, toColumn];
 
-            if (MoveValidator.CanEnPassantCapture(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
+            if (MoveValidator.IsPossibleMove(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
             {
                 canMove = true;
             }
         }
 
         return canMove;
-    } // !.TryStepMove
+    } // !.CanMakeMove
 
     private bool ScanSecondPlayerMoves(Board board)
     {
@@ -506,14 +506,14 @@ public sealed class CheckersGame
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
                         string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
-                        canMove |= this.TryStepMove(rightJump, this.Board, false);
+                        canMove |= this.CanMakeMove(rightJump, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
                         string leftJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 63) + char.ConvertFromUtf32(row + 99);
-                        canMove |= this.TryStepMove(leftJump, this.Board, false);
+                        canMove |= this.CanMakeMove(leftJump, this.Board, false);
                         if (canMove)
                         {
                             return true;
@@ -532,14 +532,14 @@ public sealed class CheckersGame
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
                         string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
-                        canMove |= this.TryStepMove(rightStep, this.Board, false);
+                        canMove |= this.CanMakeMove(rightStep, this.Board, false);
                         if (canMove)
                         {
                             return true;
                         }
 
                         string leftStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 64) + char.ConvertFromUtf32(row + 98);
-                        canMove |= this.TryStepMove(leftStep, this.Board, false);
+                        canMove |= this.CanMakeMove(leftStep, this.Board, false);
                         if (canMove)
                         {
                             return true;

@@ -29,7 +29,7 @@ public static class MoveValidator
         bool result = lengthOk && lettersOk;
         return result;
     }
-    internal static bool IsEnPassantCapture(Board.Square from, Board.Square to, Board board, string name) {
+    internal static bool IsLegalMove(Board.Square from, Board.Square to, Board board, string name) {
         bool result = false;
         if (from.GetOccupant() == null) {
             result = false;
@@ -55,7 +55,7 @@ public static class MoveValidator
         }
         return result;
     }
-    internal static bool CanEnPassantCapture(Board.Square from, Board.Square to, Board board, string name) {
+    internal static bool IsPossibleMove(Board.Square from, Board.Square to, Board board, string name) {
         bool result = false;
         if (from.GetOccupant() == null) {
             result = false;

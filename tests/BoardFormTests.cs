@@ -64,7 +64,7 @@ public class BoardFormTests
         Place(form, 4, 3, PieceKind.O);
         Place(form, 2, 5, PieceKind.O);
         List<string> changed = new List<string>();
-        form.game.SubscribePositionChanged((Position position) => changed.Add(position.ToString()));
+        form.game.SubscribePositionChanged(position => changed.Add(position.ToString()));
 
         form.ClickSquare(5, 2);
         form.ClickSquare(3, 4);

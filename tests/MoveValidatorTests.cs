@@ -35,20 +35,20 @@ public class MoveValidatorTests
 
         Board.Square[,] at = board.GetSquares();
         at[3, 2].SetOccupant(new Occupant(PieceKind.O, second));
-        Assert.True(MoveValidator.IsEnPassantCapture(at[3, 2], at[4, 3], board, "Second"));
-        Assert.False(MoveValidator.IsEnPassantCapture(at[3, 2], at[2, 3], board, "Second"));
-        Assert.False(MoveValidator.IsEnPassantCapture(at[3, 2], at[4, 3], board, "First"));
-        Assert.False(MoveValidator.IsEnPassantCapture(at[3, 2], at[5, 4], board, "Second"));
+        Assert.True(MoveValidator.IsLegalMove(at[3, 2], at[4, 3], board, "Second"));
+        Assert.False(MoveValidator.IsLegalMove(at[3, 2], at[2, 3], board, "Second"));
+        Assert.False(MoveValidator.IsLegalMove(at[3, 2], at[4, 3], board, "First"));
+        Assert.False(MoveValidator.IsLegalMove(at[3, 2], at[5, 4], board, "Second"));
         at[4, 3].SetOccupant(new Occupant(PieceKind.O, second));
-        Assert.False(MoveValidator.IsEnPassantCapture(at[3, 2], at[5, 4], board, "Second"));
+        Assert.False(MoveValidator.IsLegalMove(at[3, 2], at[5, 4], board, "Second"));
         at[4, 3].SetOccupant(new Occupant(PieceKind.X, first));
-        Assert.True(MoveValidator.IsEnPassantCapture(at[3, 2], at[5, 4], board, "Second"));
+        Assert.True(MoveValidator.IsLegalMove(at[3, 2], at[5, 4], board, "Second"));
 
-        Assert.False(MoveValidator.IsEnPassantCapture(at[4, 3], at[5, 4], board, "First"));
-        Assert.True(MoveValidator.IsEnPassantCapture(at[4, 3], at[3, 4], board, "First"));
+        Assert.False(MoveValidator.IsLegalMove(at[4, 3], at[5, 4], board, "First"));
+        Assert.True(MoveValidator.IsLegalMove(at[4, 3], at[3, 4], board, "First"));
         at[4, 3].GetOccupant().SetSide(PieceKind.K);
-        Assert.True(MoveValidator.IsEnPassantCapture(at[4, 3], at[5, 4], board, "First"));
-        Assert.True(MoveValidator.IsEnPassantCapture(at[4, 3], at[2, 1], board, "First"));
-        Assert.False(MoveValidator.IsEnPassantCapture(at[4, 3], at[3, 2], board, "First"));
+        Assert.True(MoveValidator.IsLegalMove(at[4, 3], at[5, 4], board, "First"));
+        Assert.True(MoveValidator.IsLegalMove(at[4, 3], at[2, 1], board, "First"));
+        Assert.False(MoveValidator.IsLegalMove(at[4, 3], at[3, 2], board, "First"));
     }
 }
