@@ -200,19 +200,19 @@ public sealed class CheckersGame
 
     public void ReportScore()
     {
-        bool firstLeads = this.GetFirstPlayer().GetMoves() > this.GetSecondPlayer().GetMoves();
+        bool firstLeads = this.GetFirstPlayer().GetScore() > this.GetSecondPlayer().GetScore();
         string message;
-        bool tied = this.GetFirstPlayer().GetMoves() == this.GetSecondPlayer().GetMoves();
+        bool tied = this.GetFirstPlayer().GetScore() == this.GetSecondPlayer().GetScore();
         string leaderName = firstLeads ? this.GetFirstPlayer().GetName() : this.GetSecondPlayer().GetName();
-        int leaderOffset = firstLeads ? this.GetFirstPlayer().GetOffset() : this.GetSecondPlayer().GetOffset();
-        int otherOffset = !firstLeads ? this.GetFirstPlayer().GetOffset() : this.GetSecondPlayer().GetOffset();
+        int leaderTotal = firstLeads ? this.GetFirstPlayer().GetTotalScore() : this.GetSecondPlayer().GetTotalScore();
+        int otherTotal = !firstLeads ? this.GetFirstPlayer().GetTotalScore() : this.GetSecondPlayer().GetTotalScore();
         if (tied)
         {
-            message = string.Format("\n\nLogical error on reading moves!!!\n\nrow={0}: X:{1} = O:{2}", leaderName, leaderOffset, otherOffset);
+            message = string.Format("\n\nLogical error on reading moves!!!\n\nrow={0}: X:{1} = O:{2}", leaderName, leaderTotal, otherTotal);
         }
         else
         {
-            message = string.Format("XO:{0} = OX:{1}", leaderOffset, otherOffset);
+            message = string.Format("XO:{0} = OX:{1}", leaderTotal, otherTotal);
         }
 
         if (this.StatusChanged != null)
@@ -228,8 +228,8 @@ public sealed class CheckersGame
     public void StartNewGame(int size)
     {
         double pieces = this.PiecesPerSide(size);
-        this.firstPlayer = new Piece(this.firstPlayer.GetName(), (int)pieces, true, this.firstPlayer.GetOffset());
-        this.secondPlayer = new Piece(this.secondPlayer.GetName(), (int)pieces, false, this.secondPlayer.GetOffset());
+        this.firstPlayer = new Piece(this.firstPlayer.GetName(), (int)pieces, true, this.firstPlayer.GetTotalScore());
+        this.secondPlayer = new Piece(this.secondPlayer.GetName(), (int)pieces, false, this.secondPlayer.GetTotalScore());
         this.Board = new Board(size, this.firstPlayer, this.secondPlayer);
         this.LastPosition = new Position(-1, -1);
         this.turnEnded = false;
@@ -311,7 +311,7 @@ public sealed class CheckersGame
             Board.Square source = board.GetSquares()[fromRow, fromColumn];
             Board.Square target = board.GetSquares()[toRow, toColumn];
 
-            if (MoveValidator.IsLegalMove(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
+            if (MoveValidator.IsLegalMove(source, target, board, this.GetFirstPlayer().GetWaiting() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
             {
                 moved = true;
                 target.SetOccupant(source.GetOccupant());
@@ -325,16 +325,16 @@ public sealed class CheckersGame
                         if (toColumn - fromColumn == 2)
                         {
                             Piece captured = board.GetSquares()[fromRow + 1, fromColumn + 1].GetOccupant().GetPiece();
-                            int points = captured.GetPoints();
-                            captured.SetPoints(points - 1);
+                            int piecesLeft = captured.GetPiecesLeft();
+                            captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow + 1, fromColumn + 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow + 1, fromColumn + 1));
                         }
                         else
                         {
                             Piece captured = board.GetSquares()[fromRow + 1, fromColumn - 1].GetOccupant().GetPiece();
-                            int points = captured.GetPoints();
-                            captured.SetPoints(points - 1);
+                            int piecesLeft = captured.GetPiecesLeft();
+                            captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow + 1, fromColumn - 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow + 1, fromColumn - 1));
                         }
@@ -358,16 +358,16 @@ public sealed class CheckersGame
                         if (toColumn - fromColumn == 2)
                         {
                             Piece captured = board.GetSquares()[fromRow - 1, fromColumn + 1].GetOccupant().GetPiece();
-                            int points = captured.GetPoints();
-                            captured.SetPoints(points - 1);
+                            int piecesLeft = captured.GetPiecesLeft();
+                            captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow - 1, fromColumn + 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow - 1, fromColumn + 1));
                         }
                         else
                         {
                             Piece captured = board.GetSquares()[fromRow - 1, fromColumn - 1].GetOccupant().GetPiece();
-                            int points = captured.GetPoints();
-                            captured.SetPoints(points - 1);
+                            int piecesLeft = captured.GetPiecesLeft();
+                            captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow - 1, fromColumn - 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow - 1, fromColumn - 1));
                         }
@@ -485,7 +485,7 @@ public sealed class CheckersGame
             source = board.GetSquares()[fromRow, fromColumn];
             target = board.GetSquares()[toRow, toColumn];
 
-            if (MoveValidator.IsPossibleMove(source, target, board, this.GetFirstPlayer().GetWhite() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
+            if (MoveValidator.IsPossibleMove(source, target, board, this.GetFirstPlayer().GetWaiting() ? this.GetSecondPlayer().GetName() : this.GetFirstPlayer().GetName()))
             {
                 canMove = true;
             }
@@ -587,8 +587,8 @@ public sealed class CheckersGame
 
     public void SwitchTurn()
     {
-        this.firstPlayer.SetWhite(!this.firstPlayer.GetWhite());
-        this.secondPlayer.SetWhite(!this.secondPlayer.GetWhite());
+        this.firstPlayer.SetWaiting(!this.firstPlayer.GetWaiting());
+        this.secondPlayer.SetWaiting(!this.secondPlayer.GetWaiting());
 
         this.RaisePlayerChanged();
     } // !.SwitchTurn
@@ -597,14 +597,14 @@ public sealed class CheckersGame
     {
         if (this.playerChanged != null)
         {
-            this.playerChanged(this.GetFirstPlayer().GetWhite() ? this.GetFirstPlayer() : this.GetSecondPlayer());
+            this.playerChanged(this.GetFirstPlayer().GetWaiting() ? this.GetFirstPlayer() : this.GetSecondPlayer());
         }
     } // !.RaisePlayerChanged
 
     public void EndTurn()
     {
         bool firstOut, secondOut;
-        if (this.firstPlayer.GetWhite())
+        if (this.firstPlayer.GetWaiting())
         {
             this.firstPlayer.SetActive(this.CanFirstPlayerMove(this.Board));
         }
@@ -613,17 +613,17 @@ public sealed class CheckersGame
             this.secondPlayer.SetActive(this.CanSecondPlayerMove(this.Board));
         }
 
-        firstOut = this.firstPlayer.GetPoints() == 0 && this.secondPlayer.GetPoints() > 0;
-        secondOut = this.secondPlayer.GetPoints() == 0 && this.firstPlayer.GetPoints() > 0;
+        firstOut = this.firstPlayer.GetPiecesLeft() == 0 && this.secondPlayer.GetPiecesLeft() > 0;
+        secondOut = this.secondPlayer.GetPiecesLeft() == 0 && this.firstPlayer.GetPiecesLeft() > 0;
 
         if (firstOut | secondOut)
         {
             this.turnEnded = true;
             this.TallyScore();
             Piece first = this.firstPlayer;
-            first.SetOffset(first.GetOffset() + this.firstPlayer.GetMoves());
+            first.SetTotalScore(first.GetTotalScore() + this.firstPlayer.GetScore());
             Piece second = this.secondPlayer;
-            second.SetOffset(second.GetOffset() + this.secondPlayer.GetMoves());
+            second.SetTotalScore(second.GetTotalScore() + this.secondPlayer.GetScore());
             this.ReportScore();
         }
     } // !.EndTurn
@@ -640,39 +640,39 @@ public sealed class CheckersGame
                     if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
                     {
                         // One point per piece
-                        this.firstPlayer.SetMoves(this.firstPlayer.GetMoves() + 1);
+                        this.firstPlayer.SetScore(this.firstPlayer.GetScore() + 1);
                     }
                     else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.K)
                     {
                         // Four points per king
-                        this.firstPlayer.SetMoves(this.firstPlayer.GetMoves() + 4);
+                        this.firstPlayer.SetScore(this.firstPlayer.GetScore() + 4);
                     }
                     else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
                     {
-                        this.secondPlayer.SetMoves(this.secondPlayer.GetMoves() + 1);
+                        this.secondPlayer.SetScore(this.secondPlayer.GetScore() + 1);
                     }
                     else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.U)
                     {
-                        this.secondPlayer.SetMoves(this.secondPlayer.GetMoves() + 4);
+                        this.secondPlayer.SetScore(this.secondPlayer.GetScore() + 4);
                     }
                 }
             }
         }
 
-        if (this.firstPlayer.GetMoves() > this.secondPlayer.GetMoves())
+        if (this.firstPlayer.GetScore() > this.secondPlayer.GetScore())
         {
-            this.firstPlayer.SetMoves(this.firstPlayer.GetMoves() - this.secondPlayer.GetMoves());
-            this.secondPlayer.SetMoves(0);
+            this.firstPlayer.SetScore(this.firstPlayer.GetScore() - this.secondPlayer.GetScore());
+            this.secondPlayer.SetScore(0);
         }
-        else if (this.firstPlayer.GetMoves() < this.secondPlayer.GetMoves())
+        else if (this.firstPlayer.GetScore() < this.secondPlayer.GetScore())
         {
-            this.secondPlayer.SetMoves(this.secondPlayer.GetMoves() - this.firstPlayer.GetMoves());
-            this.firstPlayer.SetMoves(0);
+            this.secondPlayer.SetScore(this.secondPlayer.GetScore() - this.firstPlayer.GetScore());
+            this.firstPlayer.SetScore(0);
         }
         else
         {
-            this.firstPlayer.SetMoves(0);
-            this.secondPlayer.SetMoves(0);
+            this.firstPlayer.SetScore(0);
+            this.secondPlayer.SetScore(0);
         }
     } // !.TallyScore
 

@@ -1,29 +1,29 @@
 public sealed class Piece
 {
     private string name;
-    private int points;
-    private int moves;
-    private int offset;
-    private bool white;
+    private int piecesLeft;
+    private int score;
+    private int totalScore;
+    private bool waiting;
     private bool active;
 
-    internal Piece(string name, int points, bool white)
+    internal Piece(string name, int piecesLeft, bool waiting)
     {
         this.name = name;
-        this.points = points;
-        this.white = white;
-        moves = 0;
-        offset = 0;
+        this.piecesLeft = piecesLeft;
+        this.waiting = waiting;
+        score = 0;
+        totalScore = 0;
         active = true;
     }
 
-    internal Piece(string name, int points, bool white, int offset)
+    internal Piece(string name, int piecesLeft, bool waiting, int totalScore)
     {
         this.name = name;
-        this.points = points;
-        this.white = white;
-        moves = 0;
-        this.offset += offset;
+        this.piecesLeft = piecesLeft;
+        this.waiting = waiting;
+        score = 0;
+        this.totalScore += totalScore;
         active = true;
     }
 
@@ -38,48 +38,48 @@ public sealed class Piece
         name = value;
     }
 
-    public int GetMoves()
+    public int GetScore()
     {
-        int value = moves;
+        int value = score;
         return value;
     }
 
-    public void SetMoves(int value)
+    public void SetScore(int value)
     {
-        moves = value;
+        score = value;
     }
 
-    public int GetOffset()
+    public int GetTotalScore()
     {
-        int value = offset;
+        int value = totalScore;
         return value;
     }
 
-    public void SetOffset(int value)
+    public void SetTotalScore(int value)
     {
-        offset = value;
+        totalScore = value;
     }
 
-    public int GetPoints()
+    public int GetPiecesLeft()
     {
-        int value = points;
+        int value = piecesLeft;
         return value;
     }
 
-    public void SetPoints(int value)
+    public void SetPiecesLeft(int value)
     {
-        points = value;
+        piecesLeft = value;
     }
 
-    public bool GetWhite()
+    public bool GetWaiting()
     {
-        bool value = white;
+        bool value = waiting;
         return value;
     }
 
-    public void SetWhite(bool value)
+    public void SetWaiting(bool value)
     {
-        white = value;
+        waiting = value;
     }
 
     public bool GetActive()

@@ -74,7 +74,7 @@ public class BoardFormTests
         Assert.Equal("", ButtonText(form, 2, 5));
         Assert.Equal("X", ButtonText(form, 1, 6));
         Assert.Equal("(1, 6)", form.game.LastPosition.ToString());
-        Assert.Equal(10, form.game.GetSecondPlayer().GetPoints());
+        Assert.Equal(10, form.game.GetSecondPlayer().GetPiecesLeft());
     }
 
     [Fact]
@@ -168,14 +168,14 @@ public class BoardFormTests
 
         Assert.Same(started, form.game);
         Assert.False(form.game.IsTurnEnded());
-        Assert.Equal(4, form.game.GetFirstPlayer().GetOffset());
+        Assert.Equal(4, form.game.GetFirstPlayer().GetTotalScore());
         Assert.Equal(100, form.Controls.OfType<BoardSquareButton>().Count());
         Assert.Equal(20, Count(form, PieceKind.X));
         Assert.Equal(20, Count(form, PieceKind.O));
         Assert.Equal("", ButtonText(form, 3, 8));
         Assert.Equal("O", ButtonText(form, 4, 9));
         form.newGame.PerformClick();
-        Assert.Equal(4, form.game.GetFirstPlayer().GetOffset());
+        Assert.Equal(4, form.game.GetFirstPlayer().GetTotalScore());
     }
 
     [Fact]
@@ -221,7 +221,7 @@ public class BoardFormTests
         Clear(form);
         Place(form, 5, 2, PieceKind.K);
         Place(form, 4, 3, PieceKind.O);
-        form.game.GetSecondPlayer().SetPoints(1);
+        form.game.GetSecondPlayer().SetPiecesLeft(1);
         form.ClickSquare(5, 2);
         form.ClickSquare(3, 4);
     }
