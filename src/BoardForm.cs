@@ -93,10 +93,10 @@ internal sealed class BoardForm : Form
         else
         {
             PieceSlot slot = new PieceSlot();
-            slot.SetIndex((int)sizeChoice.SelectedItem);
-            slot.SetLabel(firstName.Text);
-            slot.SetTag(secondName.Text);
-            slot.SetKind(mode);
+            slot.SetSize((int)sizeChoice.SelectedItem);
+            slot.SetFirstName(firstName.Text);
+            slot.SetSecondName(secondName.Text);
+            slot.SetRules(mode);
             game = new CheckersGame(slot);
             game.SubscribePositionChanged(ShowPosition);
             game.SubscribePlayerChanged(ShowPlayer);

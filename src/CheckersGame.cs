@@ -21,11 +21,11 @@ public sealed class CheckersGame
     //@ Constructors
     public CheckersGame(PieceSlot slot)
     {
-        double pieces = PiecesPerSide(slot.GetIndex());
-        this.firstPlayer = new Piece(slot.GetLabel(), (int)pieces, true);
-        this.secondPlayer = new Piece(slot.GetTag(), (int)pieces, false);
-        this.Board = new Board(slot.GetIndex(), this.firstPlayer, this.secondPlayer);
-        this.rules = slot.GetKind();
+        double pieces = PiecesPerSide(slot.GetSize());
+        this.firstPlayer = new Piece(slot.GetFirstName(), (int)pieces, true);
+        this.secondPlayer = new Piece(slot.GetSecondName(), (int)pieces, false);
+        this.Board = new Board(slot.GetSize(), this.firstPlayer, this.secondPlayer);
+        this.rules = slot.GetRules();
         this.turnEnded = false;
         this.LastPosition = new Position(-1, -1);
     }

@@ -1,51 +1,51 @@
 public struct PieceSlot
 {
-    private int index;
+    private int size;
 
-    public int GetIndex()
+    public int GetSize()
     {
-        int value = index;
+        int value = size;
         return value;
     }
 
-    public void SetIndex(int value)
+    public void SetSize(int value)
     {
-        index = value;
+        size = value;
     }
-    private GameRules kind;
-    private string label;
+    private GameRules rules;
+    private string firstName;
 
-    public string GetLabel()
+    public string GetFirstName()
     {
-        string value = label;
+        string value = firstName;
         return value;
     }
 
-    public void SetLabel(string value)
+    public void SetFirstName(string value)
     {
-        label = value;
+        firstName = value;
     }
-    private string tag;
+    private string secondName;
 
-    public string GetTag()
+    public string GetSecondName()
     {
-        string value = tag;
+        string value = secondName;
         return value;
     }
 
-    public void SetTag(string value)
+    public void SetSecondName(string value)
     {
-        tag = value;
+        secondName = value;
     }
 
-    public GameRules GetKind()
+    public GameRules GetRules()
     {
-        GameRules value = kind;
+        GameRules value = rules;
         return value;
     }
 
-    public void SetKind(GameRules value)
+    public void SetRules(GameRules value)
     {
-        kind = value;
+        rules = value;
     }
 }
