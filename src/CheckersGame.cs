@@ -246,7 +246,7 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.O)
                     {
                         string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
                         moved |= this.TryExecuteMove(rightJump, this.Board, false);
@@ -272,7 +272,7 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.O)
                     {
                         string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
                         moved |= this.TryExecuteMove(rightStep, this.Board, false);
@@ -315,8 +315,8 @@ public sealed class CheckersGame
             {
                 moved = true;
                 target.SetOccupant(source.GetOccupant());
-                target.GetOccupant().GetPiece().SetName(source.GetOccupant().GetPiece().GetName());
-                movedKind = source.GetOccupant().GetSide();
+                target.GetOccupant().GetOwner().SetName(source.GetOccupant().GetOwner().GetName());
+                movedKind = source.GetOccupant().GetKind();
                 source.SetOccupant(null);
                 if (Math.Abs(toRow - fromRow) == 2)
                 {
@@ -324,7 +324,7 @@ public sealed class CheckersGame
                     {
                         if (toColumn - fromColumn == 2)
                         {
-                            Piece captured = board.GetSquares()[fromRow + 1, fromColumn + 1].GetOccupant().GetPiece();
+                            Piece captured = board.GetSquares()[fromRow + 1, fromColumn + 1].GetOccupant().GetOwner();
                             int piecesLeft = captured.GetPiecesLeft();
                             captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow + 1, fromColumn + 1].SetOccupant(null);
@@ -332,7 +332,7 @@ public sealed class CheckersGame
                         }
                         else
                         {
-                            Piece captured = board.GetSquares()[fromRow + 1, fromColumn - 1].GetOccupant().GetPiece();
+                            Piece captured = board.GetSquares()[fromRow + 1, fromColumn - 1].GetOccupant().GetOwner();
                             int piecesLeft = captured.GetPiecesLeft();
                             captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow + 1, fromColumn - 1].SetOccupant(null);
@@ -357,7 +357,7 @@ public sealed class CheckersGame
                     {
                         if (toColumn - fromColumn == 2)
                         {
-                            Piece captured = board.GetSquares()[fromRow - 1, fromColumn + 1].GetOccupant().GetPiece();
+                            Piece captured = board.GetSquares()[fromRow - 1, fromColumn + 1].GetOccupant().GetOwner();
                             int piecesLeft = captured.GetPiecesLeft();
                             captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow - 1, fromColumn + 1].SetOccupant(null);
@@ -365,7 +365,7 @@ public sealed class CheckersGame
                         }
                         else
                         {
-                            Piece captured = board.GetSquares()[fromRow - 1, fromColumn - 1].GetOccupant().GetPiece();
+                            Piece captured = board.GetSquares()[fromRow - 1, fromColumn - 1].GetOccupant().GetOwner();
                             int piecesLeft = captured.GetPiecesLeft();
                             captured.SetPiecesLeft(piecesLeft - 1);
                             board.GetSquares()[fromRow - 1, fromColumn - 1].SetOccupant(null);
@@ -416,7 +416,7 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.X)
                     {
                         string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 95);
                         canMove |= this.CanMakeMove(rightJump, this.Board, false);
@@ -442,7 +442,7 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.X)
                     {
                         string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 96);
                         canMove |= this.CanMakeMove(rightStep, this.Board, false);
@@ -503,7 +503,7 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.O)
                     {
                         string rightJump = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 67) + char.ConvertFromUtf32(row + 99);
                         canMove |= this.CanMakeMove(rightJump, this.Board, false);
@@ -529,7 +529,7 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.O)
                     {
                         string rightStep = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97) + ">" + char.ConvertFromUtf32(column + 66) + char.ConvertFromUtf32(row + 98);
                         canMove |= this.CanMakeMove(rightStep, this.Board, false);
@@ -560,9 +560,9 @@ public sealed class CheckersGame
         {
             if (board.GetSquares()[row, column].GetOccupant() != null)
             {
-                if (board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
+                if (board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.X)
                 {
-                    board.GetSquares()[row, column].GetOccupant().SetSide(PieceKind.K);
+                    board.GetSquares()[row, column].GetOccupant().SetKind(PieceKind.K);
                     Position position = new Position(row, column);
                     this.OnPieceMoved(position, PieceKind.K);
                 }
@@ -575,9 +575,9 @@ public sealed class CheckersGame
         {
             if (board.GetSquares()[row, column].GetOccupant() != null)
             {
-                if (board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                if (board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.O)
                 {
-                    board.GetSquares()[row, column].GetOccupant().SetSide(PieceKind.U);
+                    board.GetSquares()[row, column].GetOccupant().SetKind(PieceKind.U);
                     Position position = new Position(row, column);
                     this.OnPieceMoved(position, PieceKind.U);
                 }
@@ -637,21 +637,21 @@ public sealed class CheckersGame
             {
                 if (this.Board.GetSquares()[row, column].GetOccupant() != null)
                 {
-                    if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.X)
+                    if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.X)
                     {
                         // One point per piece
                         this.firstPlayer.SetScore(this.firstPlayer.GetScore() + 1);
                     }
-                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.K)
+                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.K)
                     {
                         // Four points per king
                         this.firstPlayer.SetScore(this.firstPlayer.GetScore() + 4);
                     }
-                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.O)
+                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.O)
                     {
                         this.secondPlayer.SetScore(this.secondPlayer.GetScore() + 1);
                     }
-                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetSide() == PieceKind.U)
+                    else if (this.Board.GetSquares()[row, column].GetOccupant().GetKind() == PieceKind.U)
                     {
                         this.secondPlayer.SetScore(this.secondPlayer.GetScore() + 4);
                     }

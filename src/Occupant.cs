@@ -1,40 +1,40 @@
 public sealed class Occupant
 {
-    private PieceKind side;
-    public Piece piece;
+    private PieceKind kind;
+    public Piece owner;
 
     internal Occupant(PieceKind kind, Piece owner)
     {
-        side = kind;
-        piece = owner;
+        this.kind = kind;
+        this.owner = owner;
     }
 
     internal Occupant(Piece owner, PieceKind kind)
     {
-        piece = owner;
-        side = kind;
+        this.owner = owner;
+        this.kind = kind;
     }
 
-    public Piece GetPiece()
+    public Piece GetOwner()
     {
-        Piece value = piece;
+        Piece value = owner;
         return value;
     }
 
-    internal PieceKind GetSide()
+    internal PieceKind GetKind()
     {
-        PieceKind value = side;
+        PieceKind value = kind;
         return value;
     }
 
-    internal void SetSide(PieceKind value)
+    internal void SetKind(PieceKind value)
     {
-        side = value;
+        kind = value;
     }
 
     public override string ToString()
     {
-        string text = side.ToString();
+        string text = kind.ToString();
         return text;
     }
 }

@@ -213,7 +213,7 @@ public class BoardFormTests
 
     private static int Count(BoardForm form, PieceKind kind)
     {
-        return form.squares.Cast<Board.Square>().Count(square => square.GetOccupant() != null && square.GetOccupant().GetSide() == kind);
+        return form.squares.Cast<Board.Square>().Count(square => square.GetOccupant() != null && square.GetOccupant().GetKind() == kind);
     }
 
     private static void TakeTheLastPieceWithAKing(BoardForm form)

@@ -46,7 +46,7 @@ public class MoveValidatorTests
 
         Assert.False(MoveValidator.IsLegalMove(at[4, 3], at[5, 4], board, "First"));
         Assert.True(MoveValidator.IsLegalMove(at[4, 3], at[3, 4], board, "First"));
-        at[4, 3].GetOccupant().SetSide(PieceKind.K);
+        at[4, 3].GetOccupant().SetKind(PieceKind.K);
         Assert.True(MoveValidator.IsLegalMove(at[4, 3], at[5, 4], board, "First"));
         Assert.True(MoveValidator.IsLegalMove(at[4, 3], at[2, 1], board, "First"));
         Assert.False(MoveValidator.IsLegalMove(at[4, 3], at[3, 2], board, "First"));
