@@ -26,14 +26,12 @@ public sealed class Board
 
     public int GetMaxIndex()
     {
-        int value = squares.GetLength(0) - 1;
-        return value;
+        return squares.GetLength(0) - 1;
     }
 
     public Square[,] GetSquares()
     {
-        Square[,] value = squares;
-        return value;
+        return squares;
     }
 
     public sealed class Square
@@ -49,8 +47,7 @@ public sealed class Board
 
         public Occupant GetOccupant()
         {
-            Occupant value = occupant;
-            return value;
+            return occupant;
         }
 
         public void SetOccupant(Occupant value)
@@ -60,8 +57,7 @@ public sealed class Board
 
         internal Position GetPosition()
         {
-            Position value = position;
-            return value;
+            return position;
         }
     }
 }

@@ -186,7 +186,6 @@ internal sealed class BoardForm : Form
 
     private static string SquareName(int row, int column)
     {
-        string name = char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97);
-        return name;
+        return char.ConvertFromUtf32(column + 65) + char.ConvertFromUtf32(row + 97);
     }
 }

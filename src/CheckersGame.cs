@@ -118,8 +118,7 @@ public sealed class CheckersGame
 
     public Position GetLastPosition()
     {
-        Position position = this.LastPosition;
-        return position;
+        return this.LastPosition;
     }
 
     public void SetLastPosition(Position position)
@@ -149,20 +148,17 @@ public sealed class CheckersGame
 
     public Board GetBoard()
     {
-        Board board = this.Board;
-        return board;
+        return this.Board;
     }
 
     public GameRules GetRules()
     {
-        GameRules gameRules = this.rules;
-        return gameRules;
+        return this.rules;
     }
 
     public bool IsTurnEnded()
     {
-        bool ended = this.turnEnded;
-        return ended;
+        return this.turnEnded;
     }
 
     public void SetTurnEnded(bool ended)
@@ -172,14 +168,12 @@ public sealed class CheckersGame
 
     public Piece GetFirstPlayer()
     {
-        Piece player = this.firstPlayer;
-        return player;
+        return this.firstPlayer;
     }
 
     public Piece GetSecondPlayer()
     {
-        Piece player = this.secondPlayer;
-        return player;
+        return this.secondPlayer;
     }
 
     protected void OnPieceMoved(Position position, PieceKind kind)
@@ -325,16 +319,14 @@ public sealed class CheckersGame
                         if (toColumn - fromColumn == 2)
                         {
                             Piece captured = board.GetSquares()[fromRow + 1, fromColumn + 1].GetOccupant().GetOwner();
-                            int piecesLeft = captured.GetPiecesLeft();
-                            captured.SetPiecesLeft(piecesLeft - 1);
+                            captured.SetPiecesLeft(captured.GetPiecesLeft() - 1);
                             board.GetSquares()[fromRow + 1, fromColumn + 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow + 1, fromColumn + 1));
                         }
                         else
                         {
                             Piece captured = board.GetSquares()[fromRow + 1, fromColumn - 1].GetOccupant().GetOwner();
-                            int piecesLeft = captured.GetPiecesLeft();
-                            captured.SetPiecesLeft(piecesLeft - 1);
+                            captured.SetPiecesLeft(captured.GetPiecesLeft() - 1);
                             board.GetSquares()[fromRow + 1, fromColumn - 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow + 1, fromColumn - 1));
                         }
@@ -358,16 +350,14 @@ public sealed class CheckersGame
                         if (toColumn - fromColumn == 2)
                         {
                             Piece captured = board.GetSquares()[fromRow - 1, fromColumn + 1].GetOccupant().GetOwner();
-                            int piecesLeft = captured.GetPiecesLeft();
-                            captured.SetPiecesLeft(piecesLeft - 1);
+                            captured.SetPiecesLeft(captured.GetPiecesLeft() - 1);
                             board.GetSquares()[fromRow - 1, fromColumn + 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow - 1, fromColumn + 1));
                         }
                         else
                         {
                             Piece captured = board.GetSquares()[fromRow - 1, fromColumn - 1].GetOccupant().GetOwner();
-                            int piecesLeft = captured.GetPiecesLeft();
-                            captured.SetPiecesLeft(piecesLeft - 1);
+                            captured.SetPiecesLeft(captured.GetPiecesLeft() - 1);
                             board.GetSquares()[fromRow - 1, fromColumn - 1].SetOccupant(null);
                             this.RaisePositionChanged(new Position(fromRow - 1, fromColumn - 1));
                         }
@@ -467,8 +457,7 @@ public sealed class CheckersGame
 
     private bool CanSecondPlayerMove(Board board)
     {
-        bool canMove = this.ScanSecondPlayerMoves(board);
-        return canMove;
+        return this.ScanSecondPlayerMoves(board);
     } // !.CanSecondPlayerMove
 
     public bool CanMakeMove(string move, Board board, bool isChained)
@@ -620,10 +609,8 @@ public sealed class CheckersGame
         {
             this.turnEnded = true;
             this.TallyScore();
-            Piece first = this.firstPlayer;
-            first.SetTotalScore(first.GetTotalScore() + this.firstPlayer.GetScore());
-            Piece second = this.secondPlayer;
-            second.SetTotalScore(second.GetTotalScore() + this.secondPlayer.GetScore());
+            this.firstPlayer.SetTotalScore(this.firstPlayer.GetTotalScore() + this.firstPlayer.GetScore());
+            this.secondPlayer.SetTotalScore(this.secondPlayer.GetTotalScore() + this.secondPlayer.GetScore());
             this.ReportScore();
         }
     } // !.EndTurn

@@ -26,8 +26,7 @@ public static class MoveValidator
     public static bool IsValidName(string name) {
         bool lettersOk = IsAllLetters(name) || name == StringResolver.GetString(-1218472727);
         bool lengthOk = name.Length <= 20 || name == StringResolver.GetString(-1218472727);
-        bool result = lengthOk && lettersOk;
-        return result;
+        return lengthOk && lettersOk;
     }
     internal static bool IsLegalMove(Board.Square from, Board.Square to, Board board, string name) {
         bool result = false;

@@ -17,14 +17,12 @@ public sealed class Occupant
 
     public Piece GetOwner()
     {
-        Piece value = owner;
-        return value;
+        return owner;
     }
 
     internal PieceKind GetKind()
     {
-        PieceKind value = kind;
-        return value;
+        return kind;
     }
 
     internal void SetKind(PieceKind value)
@@ -34,7 +32,6 @@ public sealed class Occupant
 
     public override string ToString()
     {
-        string text = kind.ToString();
-        return text;
+        return kind.ToString();
     }
 }

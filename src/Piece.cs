@@ -29,8 +29,7 @@ public sealed class Piece
 
     public string GetName()
     {
-        string value = name;
-        return value;
+        return name;
     }
 
     public void SetName(string value)
@@ -40,8 +39,7 @@ public sealed class Piece
 
     public int GetScore()
     {
-        int value = score;
-        return value;
+        return score;
     }
 
     public void SetScore(int value)
@@ -51,8 +49,7 @@ public sealed class Piece
 
     public int GetTotalScore()
     {
-        int value = totalScore;
-        return value;
+        return totalScore;
     }
 
     public void SetTotalScore(int value)
@@ -62,8 +59,7 @@ public sealed class Piece
 
     public int GetPiecesLeft()
     {
-        int value = piecesLeft;
-        return value;
+        return piecesLeft;
     }
 
     public void SetPiecesLeft(int value)
@@ -73,8 +69,7 @@ public sealed class Piece
 
     public bool GetWaiting()
     {
-        bool value = waiting;
-        return value;
+        return waiting;
     }
 
     public void SetWaiting(bool value)
@@ -84,8 +79,7 @@ public sealed class Piece
 
     public bool GetActive()
     {
-        bool value = active;
-        return value;
+        return active;
     }
 
     public void SetActive(bool value)

@@ -4,8 +4,7 @@ public struct PieceSlot
 
     public int GetSize()
     {
-        int value = size;
-        return value;
+        return size;
     }
 
     public void SetSize(int value)
@@ -17,8 +16,7 @@ public struct PieceSlot
 
     public string GetFirstName()
     {
-        string value = firstName;
-        return value;
+        return firstName;
     }
 
     public void SetFirstName(string value)
@@ -29,8 +27,7 @@ public struct PieceSlot
 
     public string GetSecondName()
     {
-        string value = secondName;
-        return value;
+        return secondName;
     }
 
     public void SetSecondName(string value)
@@ -40,8 +37,7 @@ public struct PieceSlot
 
     public GameRules GetRules()
     {
-        GameRules value = rules;
-        return value;
+        return rules;
     }
 
     public void SetRules(GameRules value)

@@ -8,7 +8,6 @@ public sealed class PlayerRecord
     public int Score;
 
     public string GetName() {
-        string name = Name;
-        return name;
+        return Name;
     }
 }

@@ -4,8 +4,7 @@ public struct Position
 
     public int GetRow()
     {
-        int value = row;
-        return value;
+        return row;
     }
 
     public void SetRow(int value)
@@ -16,8 +15,7 @@ public struct Position
 
     public int GetColumn()
     {
-        int value = column;
-        return value;
+        return column;
     }
 
     public void SetColumn(int value)
@@ -33,7 +31,6 @@ public struct Position
 
     public override string ToString()
     {
-        string text = StringResolver.GetString(-1218531152) + row.ToString() + StringResolver.GetString(-1218531144) + column.ToString() + StringResolver.GetString(-1218531168);
-        return text;
+        return StringResolver.GetString(-1218531152) + row.ToString() + StringResolver.GetString(-1218531144) + column.ToString() + StringResolver.GetString(-1218531168);
     }
 }

@@ -14,7 +14,6 @@ internal sealed class TextHelper
     }
     public static object CreateBuffer()
     {
-        object buffer = new object[3];
-        return buffer;
+        return new object[3];
     }
 }
