@@ -21,9 +21,9 @@ public sealed class CheckersGame
     //@ Constructors
     public CheckersGame(PieceSlot slot)
     {
-        double pieces = PiecesPerSide(slot.GetSize());
-        this.firstPlayer = new Piece(slot.GetFirstName(), (int)pieces, true);
-        this.secondPlayer = new Piece(slot.GetSecondName(), (int)pieces, false);
+        int pieces = PiecesPerSide(slot.GetSize());
+        this.firstPlayer = new Piece(slot.GetFirstName(), pieces, true);
+        this.secondPlayer = new Piece(slot.GetSecondName(), pieces, false);
         this.Board = new Board(slot.GetSize(), this.firstPlayer, this.secondPlayer);
         this.rules = slot.GetRules();
         this.turnEnded = false;
@@ -127,20 +127,20 @@ public sealed class CheckersGame
     }
 
     // Maps the board size (6, 8, 10) to the number of pieces per side
-    internal double PiecesPerSide(int size)
+    internal int PiecesPerSide(int size)
     {
-        double pieces = 0.0;
+        int pieces = 0;
         if (size == 6)
         {
-            pieces = 6.0;
+            pieces = 6;
         }
         else if (size == 8)
         {
-            pieces = 12.0;
+            pieces = 12;
         }
         else if (size == 10)
         {
-            pieces = 20.0;
+            pieces = 20;
         }
 
         return pieces;
@@ -221,9 +221,9 @@ public sealed class CheckersGame
 
     public void StartNewGame(int size)
     {
-        double pieces = this.PiecesPerSide(size);
-        this.firstPlayer = new Piece(this.firstPlayer.GetName(), (int)pieces, true, this.firstPlayer.GetTotalScore());
-        this.secondPlayer = new Piece(this.secondPlayer.GetName(), (int)pieces, false, this.secondPlayer.GetTotalScore());
+        int pieces = this.PiecesPerSide(size);
+        this.firstPlayer = new Piece(this.firstPlayer.GetName(), pieces, true, this.firstPlayer.GetTotalScore());
+        this.secondPlayer = new Piece(this.secondPlayer.GetName(), pieces, false, this.secondPlayer.GetTotalScore());
         this.Board = new Board(size, this.firstPlayer, this.secondPlayer);
         this.LastPosition = new Position(-1, -1);
         this.turnEnded = false;
