@@ -3,9 +3,9 @@ using System;
 public static class MoveValidator
 {
     public static string Placeholder = StringResolver.GetString(-1218531195);
-    internal static bool IsWellFormedMove(string move, int size) {
+    internal static bool IsWellFormedMove(string move, int maxIndex) {
         bool result = true;
-        if (move.Length != 5 || move[2] != '>' || move[0] < 'A' || move[0] > Convert.ToChar((65 + size)) || move[3] < 'A' || move[3] > Convert.ToChar((65 + size)) || move[1] < 'a' || move[1] > Convert.ToChar((97 + size)) || move[4] < 'a' || move[4] > Convert.ToChar((97 + size))) {
+        if (move.Length != 5 || move[2] != '>' || move[0] < 'A' || move[0] > Convert.ToChar((65 + maxIndex)) || move[3] < 'A' || move[3] > Convert.ToChar((65 + maxIndex)) || move[1] < 'a' || move[1] > Convert.ToChar((97 + maxIndex)) || move[4] < 'a' || move[4] > Convert.ToChar((97 + maxIndex))) {
             result = false;
         }
         else {
